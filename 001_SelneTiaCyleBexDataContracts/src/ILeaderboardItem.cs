@@ -1,0 +1,13 @@
+using SelneTia.CyleBex.DataContracts.Impl;
+
+namespace SelneTia.CyleBex.DataContracts
+{
+    /// <summary>
+    /// Read-only view of one leaderboard entry as parsed from server JSON.
+    /// </summary>
+    internal interface ILeaderboardItem
+    {
+        string Id { get; }
+        uint Level { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IRewardsConfiguration
+    {
+        /// <summary>
+        /// Holds one setting only, the rewards collect call URL string.
+        /// </summary>
+        string RewardsCollectCallUrl { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using CodeTitans.JSon;
+using System.Collections.Generic;
+
+namespace SelneTia.CyleBex.DataContracts
+{
+    /// <summary>
+    /// The only contract here extending IJSonSerializable, so implementers handle their own JSON
+    /// reading and writing.
+    /// </summary>
+    public interface IWebCacheData : IJSonSerializable
+    {
+        Dictionary<string,string> ResourceMap { get; }
+    }
+}

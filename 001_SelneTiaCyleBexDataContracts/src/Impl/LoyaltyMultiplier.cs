@@ -1,0 +1,25 @@
+using CodeTitans.JSon;
+using SelneTia.CyleBex.Core.Extensions;
+
+namespace SelneTia.CyleBex.DataContracts.Impl
+{
+    /// <summary>
+    /// Multiplier for one loyalty level; both keys are required.
+    /// </summary>
+    internal class LoyaltyMultiplier : ILoyaltyMultiplier
+    {
+        public LoyaltyMultiplier()
+        {
+        }
+
+        public int LoyaltyLevelId { get; private set; }
+
+        public float Value { get; private set; }
+
+        public void Read(IJSonObject input)
+        {
+            LoyaltyLevelId = input["loyalty_level_id"].Int32Value;
+            Value = input["value"].SingleValue;
+        }
+    }
+}

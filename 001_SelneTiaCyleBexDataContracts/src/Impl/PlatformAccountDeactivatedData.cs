@@ -1,0 +1,31 @@
+using CodeTitans.JSon;
+using SelneTia.CyleBex.Core.Extensions;
+using System;
+using System.Linq;
+using SelneTia.CyleBex.Core.Extensions;
+
+namespace SelneTia.CyleBex.DataContracts.Impl
+{
+    /// <summary>
+    /// Account deactivation notice; Deactivated stays false when the key or the input is missing.
+    /// </summary>
+    internal class PlatformAccountDeactivatedData : ErrorableData, IPlatformAccountDeactivatedData
+    {
+        private const string DeactivatedKey = "deactivated";
+
+        public PlatformAccountDeactivatedData()
+        {
+        }
+
+        public bool Deactivated { get; private set; }
+
+        public override void Read(IJSonObject input)
+        {
+            base.Read(input);
+            if (input != null && input.Contains(DeactivatedKey))
+            {
+                Deactivated = input[DeactivatedKey].BooleanValue;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace SelneTia.CyleBex.DataContracts.Missions
+{
+    public enum MissionObjectiveTargetType
+    {
+        Unknown,
+        /// <summary>
+        /// Incremental is the only named kind besides the Unknown default.
+        /// </summary>
+        Incremental
+    }
+}

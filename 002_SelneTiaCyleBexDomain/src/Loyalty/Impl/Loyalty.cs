@@ -1,0 +1,11 @@
+namespace Loyalty.Impl {
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class Loyalty {
+
+
+        public Loyalty() {
+        }
+    }
+}
