@@ -6,7 +6,7 @@ namespace SelneTia.CyleBex.DataContracts
     /// <summary>
     /// DTO for the assets section of set configuration API response
     /// </summary>
-    internal class AssetsConfiguration : IAssetsConfiguration
+    internal class AssetsConfiguration : IAssetsConfiguration, IJSonReadable
     {
         #region Implementation of IAssetsConfiguration
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LoyaltyModularMechanic.DataContracts;
 
 namespace SelneTia.CyleBex.DataContracts
 {

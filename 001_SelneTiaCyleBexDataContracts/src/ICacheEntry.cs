@@ -1,11 +1,12 @@
 namespace SelneTia.CyleBex.DataContracts
 {
     using System;
+    using CodeTitans.JSon;
 
     /// <summary>
     /// Defines an entry in the cache.
     /// </summary>
-    public interface ICacheEntry
+    public interface ICacheEntry : IJSonSerializable
     {
         /// <summary>
         /// Gets or sets a value indicating whether this instance has downloaded.

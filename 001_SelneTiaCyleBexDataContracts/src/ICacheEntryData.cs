@@ -1,11 +1,12 @@
 namespace SelneTia.CyleBex.DataContracts
 {
     using System.Collections.Generic;
+    using CodeTitans.JSon;
 
     /// <summary>
     /// Defines a mechanism to store the cacaching structures in a persistant way.
     /// </summary>
-    public interface ICacheEntryData
+    public interface ICacheEntryData : IJSonSerializable
     {
         /// <summary>
         /// Gets the resource map.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelneTia.CyleBex.Core.API;
 
 namespace SelneTia.CyleBex.DataContracts
 {

@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts
     /// <summary>
     /// Read-only view of one leaderboard entry as parsed from server JSON.
     /// </summary>
-    internal interface ILeaderboardItem
+    public interface ILeaderboardItem
     {
         string Id { get; }
         uint Level { get; }

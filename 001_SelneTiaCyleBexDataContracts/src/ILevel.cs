@@ -3,7 +3,7 @@ namespace SelneTia.CyleBex.DataContracts
     /// <summary>
     /// Read-only view of one player level as sent by the server.
     /// </summary>
-    internal interface ILevel
+    public interface ILevel
     {
         long Number { get; }
 

@@ -5,6 +5,9 @@ namespace SelneTia.CyleBex.DataContracts
     /// </summary>
     public interface IPlayerProfileConfiguration
     {
+        /// <summary>
+        /// PlayerNameMaxChar is a count; the three string members are endpoint URLs.
+        /// </summary>
         int PlayerNameMaxChar { get; }
 
         string GetPlayerProfileUrl { get; }

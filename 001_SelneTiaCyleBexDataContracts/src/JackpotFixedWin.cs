@@ -3,6 +3,8 @@ using CodeTitans.JSon;
 using SelneTia.CyleBex.DataContracts;
 using SelneTia.CyleBex.DataContracts.Impl;
 
+namespace SelneTia.CyleBex.DataContracts.Impl;
+
 /// <summary>
 /// Fixed win: same fields as the progressive win.
 /// </summary>

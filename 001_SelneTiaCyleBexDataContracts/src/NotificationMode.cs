@@ -7,6 +7,7 @@ namespace SelneTia.CyleBex.DataContracts
         /// </summary>
         Unknown,
         Toast,
-        Popup
+        Popup,
+        Banner
     }
 }

@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts
     /// <summary>
     /// Contains the details for a reward bonus winning user.
     /// </summary>
-    internal class RewardBonusWinningUser : IRewardBonusWinningUser
+    internal class RewardBonusWinningUser : IRewardBonusWinningUser, CodeTitans.JSon.IJSonReadable
     {
         /// <summary>
         /// Gets the name of this user.

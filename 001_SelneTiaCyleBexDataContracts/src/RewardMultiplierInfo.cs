@@ -7,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts
     /// <summary>
     /// Contains information about an xp or a loyalty multiplier data.
     /// </summary>
-    public class RewardMultiplierInfo : IRewardMultiplierInfo
+    public class RewardMultiplierInfo : IRewardMultiplierInfo, IJSonReadable
     {
         /// <summary>
         /// Gets the multiplier value.

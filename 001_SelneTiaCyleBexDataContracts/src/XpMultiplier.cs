@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts
     /// <summary>
     /// DTO for the Xp multiplier in API response
     /// </summary>
-    public class XpMultiplier : IXpMultiplier
+    public class XpMultiplier : IXpMultiplier, IJSonReadable
     {
         #region Implementation of IXpMultiplier
 

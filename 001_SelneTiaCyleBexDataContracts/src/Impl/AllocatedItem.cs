@@ -5,7 +5,7 @@ using CodeTitans.JSon;
 using SelneTia.CyleBex.Core.Logging;
 
 namespace SelneTia.CyleBex.DataContracts.Impl {
-    class AllocatedItem : IAllocatedItem {
+    class AllocatedItem : IAllocatedItem, IJSonReadable {
         public AllocatedItem() {
         }
 

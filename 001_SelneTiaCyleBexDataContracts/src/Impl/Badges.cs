@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
-    public class Badges : IBadges
+    public class Badges : IBadges, CodeTitans.JSon.IJSonReadable
     {
         const string ProfileBadgeIdKey = "profile_badge_id";
         const string AccountBadgesKey = "account_badges";

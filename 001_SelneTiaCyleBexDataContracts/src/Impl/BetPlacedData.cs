@@ -25,8 +25,9 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             // User stays null when "user" is absent.
             if (input != null && input.Contains(UserKey))
             {
-                User = new Player();
-                User.Read(input[UserKey]);
+                var player = new Player();
+                player.Read(input[UserKey]);
+                User = player;
             }
         }
     }

@@ -32,8 +32,9 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 
             // GlobalVault stays null when "global_vault" is absent.
             if (input.Contains(GlobalVaultKey)) {
-                GlobalVault = new GlobalVault();
-                GlobalVault.Read(input[GlobalVaultKey]);
+                var globalVault = new GlobalVault();
+                globalVault.Read(input[GlobalVaultKey]);
+                GlobalVault = globalVault;
             }
         }
     }

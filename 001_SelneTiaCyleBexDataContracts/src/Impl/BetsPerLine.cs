@@ -6,7 +6,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Bet options for one id, taken from "betsPerLine" in camelCase. "id" is required.
     /// </summary>
-    internal class BetsPerLine : IBetsPerLine
+    internal class BetsPerLine : IBetsPerLine, IJSonReadable
     {
         private const string BetsPerLineKey = "betsPerLine";
         private const string IdKey = "id";

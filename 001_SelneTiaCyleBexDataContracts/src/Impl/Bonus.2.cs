@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CodeTitans.JSon;
 using SelneTia.CyleBex.Core.Logging;
-using LoyaltyModularMechanic.DataContracts;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

@@ -9,7 +9,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 	/// Coin prize. "multiplied_value" arrives as a double and is rounded to a long, for example
 	/// 12.5 becomes 12 and 13.5 becomes 14 under Math.Round's default banker's rounding.
 	/// </summary>
-	internal class CoinRewardPrizeValue : ICoinRewardPrizeValue
+	internal class CoinRewardPrizeValue : ICoinRewardPrizeValue, IJSonReadable
 	{
         #region common properties
 

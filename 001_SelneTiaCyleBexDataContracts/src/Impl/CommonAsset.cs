@@ -4,7 +4,7 @@ using CodeTitans.JSon;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
-    class CommonAsset : ICommonAsset
+    class CommonAsset : ICommonAsset, IJSonReadable
     {
         public CommonAsset()
         {

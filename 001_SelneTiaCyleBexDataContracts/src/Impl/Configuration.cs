@@ -83,7 +83,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         public void Read(IJSonObject input)
         {
             ServerTime = input["server_time"].ToDateTimeValue();
-            SessionToken = input["server_time"].StringValue;
+            SessionToken = input["session_token"].StringValue;
             ValidateSessionToken = input["validate_session_token"].BooleanValue;
             SoundEnabled = input["sound_enabled"].BooleanValue;
             BaseUrl = input["base_url"].StringValue;

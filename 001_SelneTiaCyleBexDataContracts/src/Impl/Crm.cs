@@ -2,7 +2,7 @@ using CodeTitans.JSon;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
-    class Crm : ICrm
+    class Crm : ICrm, IJSonReadable
     {
         private const string TypeKey = "type";
         private const string OfferIdKey = "offer_id";

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CodeTitans.JSon;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
@@ -39,6 +40,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         /// </summary>
         public bool? ShowCloseButton { get; private set; }
         public bool? ShowFrame { get; private set; }
+        public IEnumerable<string> Urls { get { return new[] { Url }; } }
 
         #endregion
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CodeTitans.JSon;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
@@ -34,6 +35,13 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         public bool? ShowFrame { get; private set; }
         public string TileId { get; private set; }
         public string SecondaryUrl { get; private set; }
+        /// <summary>
+        /// The image, then the secondary image when one was sent.
+        /// </summary>
+        public IEnumerable<string> Urls
+        {
+            get { return SecondaryUrl == null ? new[] { Url } : new[] { Url, SecondaryUrl }; }
+        }
 
         #endregion
 

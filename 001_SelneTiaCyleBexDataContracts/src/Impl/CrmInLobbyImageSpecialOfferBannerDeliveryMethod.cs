@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CodeTitans.JSon;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
@@ -24,6 +25,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         /// contract.
         /// </summary>
         public int Heigth { get; private set; }
+        public IEnumerable<string> Urls { get { return new[] { Url }; } }
 
         #endregion
 

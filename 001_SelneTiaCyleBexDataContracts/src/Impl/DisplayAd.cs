@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
-    public class DisplayAd : IDisplayAd
+    public class DisplayAd : IDisplayAd, CodeTitans.JSon.IJSonReadable
     {
         public bool AdEnabled { get; private set; }
 

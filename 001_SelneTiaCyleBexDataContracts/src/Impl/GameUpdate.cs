@@ -1,6 +1,4 @@
 using CodeTitans.JSon;
-using SelneTia.CyleBex.DataContracts.BonusesStatuses;
-using SelneTia.CyleBex.DataContracts.Users;
 using System.Collections.Generic;
 
 namespace SelneTia.CyleBex.DataContracts.Impl

@@ -7,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Lobby layout. Tiles are grouped by category, and game configurations are indexed by game id.
     /// </summary>
-    internal class GamesConfiguration : IGamesConfiguration
+    internal class GamesConfiguration : IGamesConfiguration, IJSonReadable
     {
         #region Implementation of IGamesConfiguration
 

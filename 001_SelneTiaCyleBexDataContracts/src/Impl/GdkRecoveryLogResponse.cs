@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Log message response from Stats Service for GDK Log Recovery
     /// </summary>
-    public class GdkRecoveryLogResponse:IGdkRecoveryLogResponse
+    public class GdkRecoveryLogResponse:IGdkRecoveryLogResponse, CodeTitans.JSon.IJSonReadable
     {
         private const string IdKey = "id";
         private const string GameAccountIdKey = "game_account_id";

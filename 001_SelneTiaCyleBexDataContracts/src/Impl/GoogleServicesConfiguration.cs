@@ -3,7 +3,7 @@ using SelneTia.CyleBex.Core.Logging;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
-    public class GoogleServicesConfiguration : IGoogleServicesConfiguration
+    public class GoogleServicesConfiguration : IGoogleServicesConfiguration, IJSonReadable
     {
         #region Implementation of IGoogleServicesConfiguration
 

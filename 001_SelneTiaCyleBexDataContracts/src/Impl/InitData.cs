@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using CodeTitans.JSon;
 using SelneTia.CyleBex.Core.Logging;
 using SelneTia.CyleBex.DataContracts.Assets;
-using SelneTia.CyleBex.DataContracts.Bonuses;
-using SelneTia.CyleBex.DataContracts.CommonAssets;
-using SelneTia.CyleBex.DataContracts.LightningReward;
 using SelneTia.CyleBex.DataContracts.Tournaments;
-using SelneTia.CyleBex.DataContracts.Users;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
@@ -14,7 +10,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// The start-up payload. The list fields are readonly and filled in place, so calling Read
     /// twice on the same object appends duplicates.
     /// </summary>
-    internal class InitData : IInitData
+    internal class InitData : IInitData, IJSonReadable
     {
         #region Keys
 

@@ -1,12 +1,11 @@
 using CodeTitans.JSon;
-using SelneTia.CyleBex.DataContracts.Users;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
     /// <summary>
     /// The user key is required.
     /// </summary>
-    internal class InstallData : IInstallData
+    internal class InstallData : IInstallData, IJSonReadable
     {
         private const string UserKey = "user";
 

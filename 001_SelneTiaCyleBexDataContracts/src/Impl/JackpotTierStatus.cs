@@ -1,8 +1,6 @@
 using CodeTitans.JSon;
-using SelneTia.CyleBex.Core.Extensions;
 using System;
 using System.Linq;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

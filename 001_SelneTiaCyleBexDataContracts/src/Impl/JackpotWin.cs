@@ -8,7 +8,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Base class for jackpot wins; subclasses override Read and set Type after calling it.
     /// </summary>
-    internal class JackpotWin : IJackpotWin
+    internal class JackpotWin : IJackpotWin, IJSonReadable
     {
         private const string WinIdKey = "win_id";
         private const string TypeKey = "type";

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CodeTitans.JSon;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

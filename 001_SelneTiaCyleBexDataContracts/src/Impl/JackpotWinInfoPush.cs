@@ -1,6 +1,5 @@
 using CodeTitans.JSon;
 using SelneTia.CyleBex.DataContracts.Jackpots.Impl;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
@@ -8,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// Push message carrying an updated jackpot status and the win that caused it; either may be
     /// null.
     /// </summary>
-    public class JackpotWinInfoPush : IJackpotWinInfoPush
+    public class JackpotWinInfoPush : IJackpotWinInfoPush, IJSonReadable
     {
         private const string JackpotKey = "jackpot";
         private const string WinInfoKey = "win_info";

@@ -7,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Top-up amounts per tier for one bet level; both keys are required.
     /// </summary>
-    internal class JackpotWinTopups : IJackpotWinTopups
+    internal class JackpotWinTopups : IJackpotWinTopups, IJSonReadable
     {
         public JackpotWinTopups()
         {

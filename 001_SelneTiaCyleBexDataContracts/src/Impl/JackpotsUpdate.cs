@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CodeTitans.JSon;
 using SelneTia.CyleBex.DataContracts.Jackpots.Impl;
-using SelneTia.CyleBex.Core.Extensions;
 using System.Linq;
 
 namespace SelneTia.CyleBex.DataContracts.Impl

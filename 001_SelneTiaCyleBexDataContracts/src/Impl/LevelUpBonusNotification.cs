@@ -9,7 +9,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// Level-up notification. "timestamp", "platform_account_id", "level" and "reward" are all
     /// required.
     /// </summary>
-    internal class LevelUpBonusNotification : ILevelUpBonusNotification
+    internal class LevelUpBonusNotification : ILevelUpBonusNotification, IJSonReadable
     {
 
         private const string TimestampKey = "timestamp";

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
-    public class LobbyComponents : ILobbyComponents
+    public class LobbyComponents : ILobbyComponents, CodeTitans.JSon.IJSonReadable
     {
         public IDictionary<string, string> Assets { get; private set; }
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

@@ -1,7 +1,5 @@
 using CodeTitans.JSon;
-using SelneTia.CyleBex.Core.Extensions;
 using System;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

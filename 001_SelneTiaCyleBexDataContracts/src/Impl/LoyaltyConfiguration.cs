@@ -1,5 +1,4 @@
 using CodeTitans.JSon;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

@@ -1,12 +1,11 @@
 using CodeTitans.JSon;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
     /// <summary>
     /// Multiplier for one loyalty level; both keys are required.
     /// </summary>
-    internal class LoyaltyMultiplier : ILoyaltyMultiplier
+    internal class LoyaltyMultiplier : ILoyaltyMultiplier, IJSonReadable
     {
         public LoyaltyMultiplier()
         {

@@ -74,7 +74,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 	/// <summary>
 	/// Bonus update push message. The bonus status is read from the same top-level object.
 	/// </summary>
-	internal class BonusUpdateNotification : IBonusUpdateNotification
+	internal class BonusUpdateNotification : IBonusUpdateNotification, IJSonReadable
 	{
 		#region IBonusUpdateNotification implementation
 

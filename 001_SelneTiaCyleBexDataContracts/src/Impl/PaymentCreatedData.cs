@@ -2,7 +2,6 @@ using CodeTitans.JSon;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

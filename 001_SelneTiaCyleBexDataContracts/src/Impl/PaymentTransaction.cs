@@ -1,14 +1,13 @@
 using CodeTitans.JSon;
 using System;
 using System.Linq;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
     /// <summary>
     /// A payment transaction where every field is optional and keeps its default when absent.
     /// </summary>
-    internal class PaymentTransaction : IPaymentTransaction
+    internal class PaymentTransaction : IPaymentTransaction, IJSonReadable
     {
         private const string AmountKey = "amount";
         private const string CurrencyKey = "currency";

@@ -1,7 +1,6 @@
 using CodeTitans.JSon;
 using System;
 using System.Linq;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {

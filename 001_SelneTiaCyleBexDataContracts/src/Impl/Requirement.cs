@@ -6,7 +6,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl {
     /// Typed requirement with a target value and a second target used by range operators such as
     /// Between.
     /// </summary>
-    internal abstract class Requirement<T> : Requirement, IRequirement<T> where T : IComparable {
+    internal abstract class Requirement<T> : Requirement, IRequirement<T>, IJSonReadable where T : IComparable {
         /// <summary>
         /// The type defaults to RequirementType.Default unless a subclass passes one.
         /// </summary>

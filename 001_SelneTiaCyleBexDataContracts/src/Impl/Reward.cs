@@ -8,7 +8,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 	/// Id, type and value are read unconditionally, so input lacking any of them fails in the
 	/// indexer; badge and autocollect are optional.
 	/// </summary>
-	internal class Reward : IReward
+	internal class Reward : IReward, IJSonReadable
 	{
 		private const string IdKey = "id";
 		private const string TypeKey = "type";

@@ -6,7 +6,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Contains a reward bonus win information as well as the list of vault instances for the user.
     /// </summary>
-    internal class RewardBonusInfoNotification : IRewardBonusInfoNotification
+    internal class RewardBonusInfoNotification : IRewardBonusInfoNotification, IJSonReadable
     {
         private const string VaultInstancesKey = "vault_instances";
         private const string WinInfoKey = "win_info";

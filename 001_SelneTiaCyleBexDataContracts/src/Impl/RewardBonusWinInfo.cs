@@ -7,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Contains the bonus type and the list of prizes that have been granted to the player.
     /// </summary>
-    internal class RewardBonusWinInfo : IRewardBonusWinInfo
+    internal class RewardBonusWinInfo : IRewardBonusWinInfo, IJSonReadable
     {
         private const string TypeKey = "bonus_type";
         private const string PrizesKey = "prizes";

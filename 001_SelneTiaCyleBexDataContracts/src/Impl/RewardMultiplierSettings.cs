@@ -6,7 +6,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Contains settings for the relation between Loyalty points and XP, as well as the multiplier that relate to the corespondent xp for a specific multiplier.
     /// </summary>
-    public class RewardMultiplierSettings : IRewardMultiplierSettings
+    public class RewardMultiplierSettings : IRewardMultiplierSettings, IJSonReadable
     {
         /// <summary>
         /// Gets the list of LoyaltyMultipliers for the current settings object.

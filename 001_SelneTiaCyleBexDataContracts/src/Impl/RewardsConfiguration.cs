@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// The collect URL key is required; no presence check is made.
     /// </summary>
-    internal class RewardsConfiguration : IRewardsConfiguration
+    internal class RewardsConfiguration : IRewardsConfiguration, IJSonReadable
     {
         #region IRewardsConfiguration Region
 

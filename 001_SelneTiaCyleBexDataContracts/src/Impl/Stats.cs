@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
-    public class Stats : IStats
+    public class Stats : IStats, CodeTitans.JSon.IJSonReadable
     {
         const string CurrentSeasonKey = "current_season";
         const string AllTimeKey = "all_time";

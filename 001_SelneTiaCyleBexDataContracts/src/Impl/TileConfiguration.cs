@@ -1,6 +1,5 @@
 using CodeTitans.JSon;
 using SelneTia.CyleBex.Core.Logging;
-using SelneTia.CyleBex.Core.Extensions;
 
 namespace SelneTia.CyleBex.DataContracts.Impl
 {
@@ -8,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// Base class for lobby tiles. "tile_size" is required, and any unlisted value becomes
     /// TileSize.Unknown.
     /// </summary>
-    internal abstract class TileConfiguration : ITileConfiguration
+    internal abstract class TileConfiguration : ITileConfiguration, IJSonReadable
     {
         protected TileConfiguration()
         {

@@ -7,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Reward entry not yet claimed; type strings map through Reward.ConvertType.
     /// </summary>
-    internal class UncollectedReward : IUncollectedReward
+    internal class UncollectedReward : IUncollectedReward, IJSonReadable
     {
         #region IUncollectedReward Region
 

@@ -6,7 +6,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// <summary>
     /// Upgrade notice. The reply holds either a "required" or an "optional" object.
     /// </summary>
-    public class VersionControl : IVersionControl
+    public class VersionControl : IVersionControl, IJSonReadable
     {
         private const string VersionKey = "version";
         private const string RequiredKey = "required";

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace SelneTia.CyleBex.DataContracts.Tournaments
 {
-    public interface ITournamentData
+    public interface ITournamentData : IJSonReadable
     { 
         ITournamentTemplate Template { get; }
         DateTime StartTime { get; }

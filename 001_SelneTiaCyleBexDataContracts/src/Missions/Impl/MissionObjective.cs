@@ -10,7 +10,7 @@ namespace SelneTia.CyleBex.DataContracts.Missions.Impl
 	/// Read from one server objective; every key is optional, so a property whose key is absent
 	/// keeps its default and collections stay null rather than empty.
 	/// </summary>
-	internal class MissionObjective : IMissionObjective
+	internal class MissionObjective : IMissionObjective, IJSonReadable
 	{
 		#region IMissionObjective Members
 

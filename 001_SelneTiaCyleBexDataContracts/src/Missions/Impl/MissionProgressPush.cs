@@ -10,7 +10,7 @@ namespace SelneTia.CyleBex.DataContracts.Missions.Impl
 	/// Progress push: objectives list stays null when the key is missing or not an array, and User
 	/// stays null without a user key.
 	/// </summary>
-	internal class MissionProgressPush : IMissionProgressPush
+	internal class MissionProgressPush : IMissionProgressPush, IJSonReadable
 	{
 		#region IMissionProgressPush Members
 

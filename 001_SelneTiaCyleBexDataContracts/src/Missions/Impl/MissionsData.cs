@@ -9,7 +9,7 @@ namespace SelneTia.CyleBex.DataContracts.Missions.Impl
 	/// <summary>
 	/// Missions stays null, not empty, when the missions key is absent or not an array.
 	/// </summary>
-	internal class MissionsData : IMissionsData
+	internal class MissionsData : IMissionsData, IJSonReadable
 	{
 		private const string MissionsKey = "missions";
 

@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts.Rewards.Impl
     /// <summary>
     /// Only the id of a collected reward is read.
     /// </summary>
-    internal class RewardCollectedData : IRewardCollectedData
+    internal class RewardCollectedData : IRewardCollectedData, IJSonReadable
     {
         public int Id { get; private set; }
 

@@ -7,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Rewards.Impl
     /// <summary>
     /// Unknown source type strings leave Type at its default; data is always read.
     /// </summary>
-    internal class RewardSource : IRewardSource
+    internal class RewardSource : IRewardSource, IJSonReadable
     {
         #region IRewardSource Members
 

@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts.Rewards.Impl
     /// <summary>
     /// Both ids are read unconditionally.
     /// </summary>
-    internal class RewardSourceData : IRewardSourceData
+    internal class RewardSourceData : IRewardSourceData, IJSonReadable
     {
         #region IRewardSourceData Region
 

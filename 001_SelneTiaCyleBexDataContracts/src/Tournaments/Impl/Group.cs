@@ -11,7 +11,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 	/// One tournament group; number, threshold and payout structure are optional, while pot,
 	/// counts, rank and points are read unconditionally.
 	/// </summary>
-	internal class Group : IGroup
+	internal class Group : IGroup, IJSonReadable
 	{
 		#region IGroup Members
 

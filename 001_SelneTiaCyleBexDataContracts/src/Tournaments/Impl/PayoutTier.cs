@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 	/// <summary>
 	/// All five tier fields are read unconditionally.
 	/// </summary>
-	internal class PayoutTier : IPayoutTier
+	internal class PayoutTier : IPayoutTier, IJSonReadable
 	{
 		#region IPayoutTier Members
 

@@ -10,7 +10,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 	/// <summary>
 	/// Contribution result of one round; every field is read without a presence check.
 	/// </summary>
-	public class TournamentContributionResultPush : ITournamentContributionResultPush
+	public class TournamentContributionResultPush : ITournamentContributionResultPush, IJSonReadable
 	{
 		#region ITournamentContributionResultPush Members
 

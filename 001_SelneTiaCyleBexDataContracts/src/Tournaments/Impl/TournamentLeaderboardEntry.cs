@@ -5,7 +5,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 	/// <summary>
 	/// Stats keys may be bare or prefixed with "user_", so one class reads both leaderboard shapes.
 	/// </summary>
-	internal class TournamentLeaderboardEntry : ITournamentLeaderboardEntry
+	internal class TournamentLeaderboardEntry : ITournamentLeaderboardEntry, IJSonReadable
 	{
 		#region ITournamentLeaderboardEntry Members
 

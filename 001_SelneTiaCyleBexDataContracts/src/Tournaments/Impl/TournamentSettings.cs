@@ -8,7 +8,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 	/// Flags and both URLs are required; the update intervals are optional and stay TimeSpan.Zero
 	/// when absent.
 	/// </summary>
-	internal class TournamentSettings : ITournamentSettings
+	internal class TournamentSettings : ITournamentSettings, IJSonReadable
 	{
 		#region ITournamentSettings Members
 

@@ -7,7 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 	/// <summary>
 	/// Name and id are required; run time and delay are seconds and stay zero when absent.
 	/// </summary>
-	internal class TournamentTemplate : ITournamentTemplate
+	internal class TournamentTemplate : ITournamentTemplate, IJSonReadable
 	{
 		#region ITournamentTemplate Members
 

@@ -10,7 +10,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 	/// <summary>
 	/// Win record; most fields are required, while the win id and account id are optional.
 	/// </summary>
-	internal class TournamentWin : ITournamentWin
+	internal class TournamentWin : ITournamentWin, IJSonReadable
 	{
 		#region ITournamentWin Members
 

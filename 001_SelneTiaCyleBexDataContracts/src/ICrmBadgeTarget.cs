@@ -1,0 +1,8 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface ICrmBadgeTarget : ICrmTarget
+    {
+        int BadgeId { get; }
+        string AwardOn { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface ICrmDeliveryMethod
+    {
+        CrmDeliveryType Type { get; }
+        ICrmTarget Target { get; }
+        string RawType { get; }
+    }
+}

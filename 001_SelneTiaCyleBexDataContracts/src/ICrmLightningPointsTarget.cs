@@ -1,0 +1,8 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface ICrmLightningPointsTarget : ICrmTarget
+    {
+        int Points { get; }
+        string AwardOn { get; }
+    }
+}

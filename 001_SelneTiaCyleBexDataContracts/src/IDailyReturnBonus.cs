@@ -1,0 +1,7 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IDailyReturnBonus : IScheduledBonus, ITieredBonus
+    {
+        int VisitCount { get; }
+    }
+}

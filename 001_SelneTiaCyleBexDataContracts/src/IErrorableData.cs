@@ -1,0 +1,7 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IErrorableData
+    {
+        IError Error { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IFacebookConnectedData : IErrorableData
+    {
+        IPlayer User { get; }
+    }
+}

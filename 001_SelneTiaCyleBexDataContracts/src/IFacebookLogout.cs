@@ -1,0 +1,7 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IFacebookLogout : IErrorableData
+    {
+        IPlayer User { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IFriendsBonus : IScheduledBonus, ITieredBonus
+    {
+        int FriendsCount { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IGeotrackingConfiguration
+    {
+        bool Enabled { get; }
+        string TrackUrl { get; }
+    }
+}

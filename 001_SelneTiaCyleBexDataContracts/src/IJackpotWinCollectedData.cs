@@ -1,0 +1,8 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IJackpotWinCollectedData : IErrorableData
+    {
+        IPlayer User { get; }
+        long? CollectedCoins { get; }
+    }
+}

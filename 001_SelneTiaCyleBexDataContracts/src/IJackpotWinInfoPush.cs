@@ -1,0 +1,8 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IJackpotWinInfoPush
+    {
+        IJackpotStatus Jackpot { get; }
+        IJackpotWinInfo WinInfo { get; }
+    }
+}

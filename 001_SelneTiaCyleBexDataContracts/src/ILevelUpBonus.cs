@@ -1,0 +1,8 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface ILevelUpBonus : IBonus
+    {
+        int? LevelDelta { get; }
+        bool HasLevelledUp { get; }
+    }
+}

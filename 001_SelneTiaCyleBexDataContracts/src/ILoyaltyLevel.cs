@@ -1,0 +1,9 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface ILoyaltyLevel
+    {
+        int Id { get; }
+        string Name { get; }
+        long PointsToUnlock { get; }
+    }
+}

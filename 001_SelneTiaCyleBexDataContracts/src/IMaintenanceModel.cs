@@ -1,0 +1,7 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IMaintenanceModel
+    {
+        bool MaintenanceModeActive { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface IManualVipDiscretionaryBonus : IManualBonus
+    {
+    }
+}

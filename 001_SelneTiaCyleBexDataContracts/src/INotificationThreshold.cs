@@ -1,0 +1,8 @@
+namespace SelneTia.CyleBex.DataContracts
+{
+    public interface INotificationThreshold
+    {
+        string ThresholdName { get; }
+        float ThresholdPercentage { get; }
+    }
+}
