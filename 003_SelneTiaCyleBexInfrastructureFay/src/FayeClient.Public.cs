@@ -1,7 +1,5 @@
 using System;
 
-using Commons;
-
 using SelneTia.CyleBex.Core.Promises;
 
 

@@ -365,9 +365,9 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
         private void OnBayeuxConnected(object sender, BayeuxConnectionEventArgs e)
         {
             _startupOutcome.Dispatch();
-            _offlineCounter = 0;
 
             OnConnected();
+            _offlineCounter = 0;
         }
 
         private void OnBayeuxDisconnected(object sender, BayeuxConnectionEventArgs e)

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using CodeTitans.JSon;
+using SelneTia.CyleBex.Infrastructure.Faye2;
+using SelneTia.CyleBex.Infrastructure.Reconnect;
+using Xunit;
+
+namespace SelneTia.CyleBex.Faye.Tests
+{
+    /// <summary>
+    /// Job 15: the push client against a real Faye server that each test starts on a free port.
+    /// </summary>
+    public class FayeClientTests
+    {
+        private readonly BlockingCollection<string> _events = new BlockingCollection<string>();
+        private readonly ConcurrentQueue<IJSonObject> _pushed = new ConcurrentQueue<IJSonObject>();
+        private long _attempts = -1;
+
+        private void OnTest(IJSonObject data)
+        {
+            _pushed.Enqueue(data);
+            _events.Add("test");
+        }
+
+        private void OnProbe(IJSonObject data)
+        {
+            _events.Add("probe");
+        }
+
+        /// <summary>
+        /// A client whose events land in _events, retrying every 100 ms instead of the default 20 s.
+        /// </summary>
+        private IFayeClient NewClient(string url, bool allowWebsocket)
+        {
+            IFayeClient client = Factory.Create(url, allowWebsocket);
+            client.BackoffStrategy = new UniformEscalationStrategy(TimeSpan.FromMilliseconds(100));
+            client.Connected += (s, e) =>
+            {
+                Interlocked.Exchange(ref _attempts, ((FayeConnectedEventArgs)e).NumberOfAttempts);
+                _events.Add("connected");
+            };
+            client.ConnectionFailed += (s, e) => _events.Add("failed");
+            client.ConnectionPending += (time, attempts) => _events.Add("pending");
+            client.ChannelSubscribed += (s, e) => _events.Add("subscribed " + e.Value["subscription"].StringValue);
+            client.ChannelUnsubscribed += (s, e) => _events.Add("unsubscribed " + e.Value["subscription"].StringValue);
+            client.Subscribe("/test", OnTest);
+            return client;
+        }
+
+        /// <summary>
+        /// Waits until every wanted event came (in any order); returns all events seen meanwhile.
+        /// </summary>
+        private List<string> Await(params string[] wanted)
+        {
+            var seen = new List<string>();
+            var missing = new HashSet<string>(wanted);
+            DateTime deadline = DateTime.UtcNow.AddSeconds(20);
+            while (missing.Count > 0)
+            {
+                string item;
+                int left = (int)Math.Max(0, (deadline - DateTime.UtcNow).TotalMilliseconds);
+                Assert.True(_events.TryTake(out item, left), "Waiting for " + string.Join(", ", missing) + "; seen " + string.Join(", ", seen));
+                seen.Add(item);
+                missing.Remove(item);
+            }
+            return seen;
+        }
+
+        private void StartAndAwaitSubscribed(IFayeClient client)
+        {
+            client.Start().Then(() => _events.Add("started"));
+            Await("started", "connected", "subscribed /test");
+        }
+
+        /// <summary>
+        /// Runs the test body on a new client of the server, then stops the client: Stop's promise
+        /// is dispatched and the client no longer runs.
+        /// </summary>
+        private void WithClient(FayeServer server, bool allowWebsocket, Action<IFayeClient> body)
+        {
+            using (server)
+            {
+                IFayeClient client = NewClient(server.Url, allowWebsocket);
+                try
+                {
+                    body(client);
+                }
+                finally
+                {
+                    var stopped = new ManualResetEventSlim();
+                    client.Stop().Then(stopped.Set);
+                    Assert.True(stopped.Wait(TimeSpan.FromSeconds(15)), "Stop's promise was not dispatched");
+                    Assert.False(client.IsRunning);
+                    client.Dispose();
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void PublishedMessage_ReachesSubscriber_UntilUnsubscribed(bool allowWebsocket)
+        {
+            var server = new FayeServer();
+            WithClient(server, allowWebsocket, client =>
+            {
+                client.Subscribe("/probe", OnProbe);
+                StartAndAwaitSubscribed(client);
+                Await("subscribed /probe");
+                Assert.True(client.IsRunning);
+                Assert.Equal(allowWebsocket, client.IsWebSocket);
+
+                server.Publish("/test", "{\"text\":\"h\\u00e9llo \\\"q\\\"\",\"n\":42,\"x\":1.5,\"list\":[1,2,3],\"inner\":{\"ok\":true,\"none\":null}}");
+                Await("test");
+                IJSonObject data = _pushed.Single();
+                Assert.Equal("h\u00e9llo \"q\"", data["text"].StringValue);
+                Assert.Equal(42, data["n"].Int32Value);
+                Assert.Equal(1.5, data["x"].DoubleValue);
+                Assert.Equal(new[] { 1, 2, 3 }, data["list"].ArrayItems.Select(i => i.Int32Value));
+                Assert.True(data["inner"]["ok"].BooleanValue);
+                Assert.True(data["inner"]["none"].IsNull);
+
+                // The server keeps the order of publishes: once the probe arrived, a /test
+                // message published before it would have come too.
+                client.Unsubscribe("/test", OnTest);
+                Await("unsubscribed /test");
+                server.Publish("/test", "{\"n\":2}");
+                server.Publish("/probe", "{}");
+                Assert.DoesNotContain("test", Await("probe"));
+                Assert.Single(_pushed);
+            });
+        }
+
+        [Fact]
+        public void NoServer_FailsWithoutConnected_ThenConnectsAndSubscribesWhenItComes()
+        {
+            var server = new FayeServer(FayeServer.FreePort(), false);
+            WithClient(server, false, client =>
+            {
+                client.Start().Fail(error => _events.Add("start failed"));
+                // ConnectionPending is reported on every fifth failed launch.
+                Assert.DoesNotContain("connected", Await("start failed", "failed", "pending"));
+                Assert.False(client.IsRunning);
+
+                server.Start();
+                Await("connected", "subscribed /test");
+                Assert.True(Interlocked.Read(ref _attempts) >= 5, "NumberOfAttempts " + _attempts);
+                server.Publish("/test", "{\"n\":1}");
+                Await("test");
+            });
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ServerRestarted_ConnectsAgain_AndRestoresSubscription(bool allowWebsocket)
+        {
+            var server = new FayeServer();
+            WithClient(server, allowWebsocket, client =>
+            {
+                StartAndAwaitSubscribed(client);
+
+                server.Stop();
+                Assert.DoesNotContain("connected", Await("failed"));
+                server.Start();
+                Await("connected", "subscribed /test");
+                Assert.Equal(allowWebsocket, client.IsWebSocket);
+                server.Publish("/test", "{\"n\":3}");
+                Await("test");
+                Assert.Equal(3, _pushed.Single()["n"].Int32Value);
+            });
+        }
+    }
+}
