@@ -15,7 +15,8 @@ namespace SelneTia.CyleBex.Domain.Tournaments
 		Grace,
 		Pending,
 		Limbo,
-		Disqualified
+		Disqualified,
+		Completed
 	}
 
 	/// <summary>

@@ -123,5 +123,12 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 			if (_aggregatedStream != null) return;
 			_aggregatedStream = _streamCreator(size);
 		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && _aggregatedStream != null)
+				_aggregatedStream.Dispose();
+			base.Dispose(disposing);
+		}
 	}
 }

@@ -8,6 +8,7 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl
         Pending,
         Ready,
         Open,
+        Clicked,
         Closed
     }
 }

@@ -16,7 +16,8 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl
             _states[CrmState.Pending] = state => state == CrmState.Ready || state == CrmState.Closed;
             _states[CrmState.Ready] = state => state == CrmState.Open || state == CrmState.Closed;
             // Open may move to Open again; Closed is final and accepts nothing.
-            _states[CrmState.Open] = state => state == CrmState.Open || state == CrmState.Closed;
+            _states[CrmState.Open] = state => state == CrmState.Open || state == CrmState.Clicked || state == CrmState.Closed;
+            _states[CrmState.Clicked] = state => state == CrmState.Closed;
             _states[CrmState.Closed] = state => false;
         }
 

@@ -268,7 +268,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
             if (_jackpots.TryGetValue(templateId, out jackpot))
             {
                 // Simple templates always use tier 0 whatever position is asked for.
-                return jackpot.GetTier(jackpot.Template.Type == JackpotTemplateType.Simple ? 0 : tierPosition).Requirements;
+                return jackpot.GetTier(jackpot.Template.Type == JackpotTemplateType.Single ? 0 : tierPosition).Requirements;
             }
 
             return EmptyRequirements;

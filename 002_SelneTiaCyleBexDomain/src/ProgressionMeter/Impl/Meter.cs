@@ -86,7 +86,7 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter.Impl
 
             if (Inner.Status == ProgressionMeterStatus.Complete)
             {
-                if (OnComplete != null && status == ProgressionMeterStatus.Active)
+                if (OnComplete != null && status == ProgressionMeterStatus.InProgress)
                 {
                     OnComplete();
                 }

@@ -48,6 +48,30 @@ namespace SelneTia.CyleBex.Domain.Bonuses.v2.Impl
             }
         }
 
+        public int? TimeLeft
+        {
+            get
+            {
+                return _bonus.TimeLeft;
+            }
+        }
+
+        public DateTime ReceivedAt
+        {
+            get
+            {
+                return _bonus.ReceivedAt;
+            }
+        }
+
+        public DateTime ExpirationDate
+        {
+            get
+            {
+                return _bonus.ExpirationDate;
+            }
+        }
+
         /// <summary>
         /// Copy of a vault prize with a new Value. ReceivedAt is reset to the moment of the update,
         /// and every other field is taken from the old prize.

@@ -5,10 +5,7 @@ using System.Text.RegularExpressions;
 using SelneTia.CyleBex.Core.Logging;
 using SelneTia.CyleBex.Core.Promises;
 using SelneTia.CyleBex.DataContracts;
-using SelneTia.CyleBex.Domain.Crm.DeliveryMethods;
 using SelneTia.CyleBex.Domain.Crm.Exceptions;
-using SelneTia.CyleBex.Domain.Crm.Impl.Summators;
-using SelneTia.CyleBex.Domain.StateMachines;
 
 namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
 {

@@ -59,10 +59,10 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
         {
             var target = crm.DeliveryMethod.Target;
             if (target is ICrmBlankTarget) return typeof(ICrmBlankTarget);
+            if (target is ICrmProductTarget) return typeof(ICrmProductTarget);
             if (target is ICrmCatalogTarget) return typeof(ICrmCatalogTarget);
             if (target is ICrmCoinsTarget) return typeof(ICrmCoinsTarget);
             if (target is ICrmGameTarget) return typeof(ICrmGameTarget);
-            if (target is ICrmProductTarget) return typeof(ICrmProductTarget);
             if (target is ICrmUrlTarget) return typeof(ICrmUrlTarget);
             if (target is ICrmAllocatedItemTarget) return typeof(ICrmAllocatedItemTarget);
             if (target is ICrmRateUsTarget) return typeof(ICrmRateUsTarget);

@@ -109,7 +109,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
             foreach (var jackpotTierStatus in Status.JackpotTierStatuses)
             {
                 // A current tier position missing from the template throws KeyNotFoundException.
-                if (typeMap[jackpotTierStatus.Position] != JackpotTemplateType.Diamond && winning.ContainsKey(jackpotTierStatus.Position))
+                if (typeMap[jackpotTierStatus.Position] != JackpotTemplateType.Fixed && winning.ContainsKey(jackpotTierStatus.Position))
                 {
                     newStatus.JackpotTierStatuses.Add(winning[jackpotTierStatus.Position]);
                 }
@@ -176,7 +176,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         {
             switch (Template.Type)
             {
-                case JackpotTemplateType.Standard:
+                case JackpotTemplateType.Single:
                     yield return GetTier(0);
                     break;
                 case JackpotTemplateType.MultiTier:
@@ -186,9 +186,9 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
                         yield return GetTier(tier.Position);
                     }
                     break;
-                case JackpotTemplateType.InGameProgressive:
-                case JackpotTemplateType.AddOn:
-                case JackpotTemplateType.Diamond:
+                case JackpotTemplateType.Sap:
+                case JackpotTemplateType.Wap:
+                case JackpotTemplateType.Fixed:
                     var ingame = Template as IInGameProgressiveJackpotTemplate;
                     foreach (var tier in ingame.Tiers)
                     {
@@ -212,7 +212,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         {
             switch (Template.Type)
             {
-                case JackpotTemplateType.Standard:
+                case JackpotTemplateType.Single:
                     Tiers[0] = new JackpotTier(Template, 0);
                     break;
                 case JackpotTemplateType.MultiTier:
@@ -222,9 +222,9 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
                         Tiers[tierTemplate.Position] = new JackpotTier(Template, tierTemplate.Position);
                     }
                     break;
-                case JackpotTemplateType.InGameProgressive:
-                case JackpotTemplateType.AddOn:
-                case JackpotTemplateType.Diamond:
+                case JackpotTemplateType.Sap:
+                case JackpotTemplateType.Wap:
+                case JackpotTemplateType.Fixed:
                     var ingame = Template as IInGameProgressiveJackpotTemplate;
                     foreach (var tierTemplate in ingame.Tiers)
                     {
@@ -244,13 +244,13 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         {
             switch (Template.Type)
             {
-                case JackpotTemplateType.Standard:
+                case JackpotTemplateType.Single:
                         Tiers[0].Update(new TierStatus {Value = status.Value, Position = 0, StartingFund = status.StartingFund});
                     break;
                 case JackpotTemplateType.MultiTier:
-                case JackpotTemplateType.InGameProgressive:
-                case JackpotTemplateType.AddOn:
-                case JackpotTemplateType.Diamond:
+                case JackpotTemplateType.Sap:
+                case JackpotTemplateType.Wap:
+                case JackpotTemplateType.Fixed:
                     foreach (var tierStatus in status.JackpotTierStatuses)
                     {
                         Tiers[tierStatus.Position].Update(tierStatus);

@@ -111,7 +111,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         public ITier GetSingleTierJackpot(long totalBet = long.MaxValue)
         {
             // Single-tier jackpots always expose their only tier at position 0.
-            var jackpot = GetBoltOnJackpot(JackpotTemplateType.SingleTier, totalBet);
+            var jackpot = GetBoltOnJackpot(JackpotTemplateType.Single, totalBet);
             return jackpot != null ? jackpot.GetTier(0) : null;
         }
 
@@ -142,7 +142,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
             {
                 foreach (var jackpot in _inGameProgressiveJackpots.Values)
                 {
-                    if (jackpot.IsLinked && jackpot.Template.Type == JackpotTemplateType.LightningLink)
+                    if (jackpot.IsLinked && jackpot.Template.Type == JackpotTemplateType.Fixed)
                     {
                         return true;
                     }
@@ -246,7 +246,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
 
         public bool IsLinked
         {
-            get { return JackpotIterator.FirstOrDefault(arg => arg.Template.LinkType != LinkType.NoLink) != null; }
+            get { return JackpotIterator.FirstOrDefault(arg => arg.Template.LinkType != LinkType.None) != null; }
         }
 
         public bool HasLink(LinkType linkType)
@@ -258,9 +258,9 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
 
         private static bool IsInGameProgressive(JackpotTemplateType type)
         {
-            return type == JackpotTemplateType.SapInGameProgressive ||
-                   type == JackpotTemplateType.LightningLink ||
-                   type == JackpotTemplateType.WapInGameProgressive;
+            return type == JackpotTemplateType.Sap ||
+                   type == JackpotTemplateType.Fixed ||
+                   type == JackpotTemplateType.Wap;
         }
 
         private static bool HasJackpotsOfType(JackpotTemplateType type, IEnumerable<Jackpot> jackpots)
@@ -296,8 +296,8 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         /// </summary>
         private static bool IsSinglePlayerJackpot(JackpotTemplateType type)
         {
-            return type == JackpotTemplateType.SapInGameProgressive ||
-                   type == JackpotTemplateType.WapInGameProgressive;
+            return type == JackpotTemplateType.Sap ||
+                   type == JackpotTemplateType.Wap;
         }
 
         /// <summary>

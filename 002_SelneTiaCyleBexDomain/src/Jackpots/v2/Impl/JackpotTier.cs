@@ -29,7 +29,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
             // Handle tier retrieval for the 3 different types of templates
             switch (template.Type)
             {
-                case JackpotTemplateType.SingleTier:
+                case JackpotTemplateType.Single:
                     // A single-tier template has no tier list, so one tier is built with the
                     // template's MinWager as its qualifying bet.
                     TierTemplate = new TierTemplate { Position = position, Type = template.Type, QualifyingBet = template.MinWager };
@@ -37,9 +37,9 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
                 case JackpotTemplateType.MultiTier:
                     TierTemplate = (template as IJackpotMultiTierTemplate).Tiers.FirstOrDefault(arg => arg.Position == position);
                     break;
-                case JackpotTemplateType.SapInGameProgressive:
-                case JackpotTemplateType.WapInGameProgressive:
-                case JackpotTemplateType.LightningLink:
+                case JackpotTemplateType.Sap:
+                case JackpotTemplateType.Wap:
+                case JackpotTemplateType.Fixed:
                     TierTemplate = (template as IInGameProgressiveJackpotTemplate).Tiers.FirstOrDefault(arg => arg.Position == position);
                     break;
             }
@@ -85,7 +85,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
 
         public bool IsLightningLink
         {
-            get { return TierTemplate.Type == JackpotTemplateType.LightningLink && IsLinked; }
+            get { return TierTemplate.Type == JackpotTemplateType.Fixed && IsLinked; }
         }
 
         public bool IsLinked

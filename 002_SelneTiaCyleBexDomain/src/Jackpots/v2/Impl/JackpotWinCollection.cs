@@ -68,7 +68,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
             {
                 // Cast<T> assumes every stored in-game win implements the in-game interface; a
                 // mismatched entry throws when the list is built.
-                return _wins.Where(arg => arg.Key == JackpotWinType.InGameHost || arg.Key == JackpotWinType.InGameJackpot || arg.Key == JackpotWinType.InGameReel)
+                return _wins.Where(arg => arg.Key == JackpotWinType.Sap || arg.Key == JackpotWinType.Wap || arg.Key == JackpotWinType.Fixed)
                             .SelectMany(arg => arg.Value)
                             .Cast<T>()
                             .ToList();
@@ -83,9 +83,9 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         {
             if (IsInGameType<T>())
             {
-                return _wins.ContainsKey(JackpotWinType.InGameHost) && _wins[JackpotWinType.InGameHost].Count > 0 ||
-                       _wins.ContainsKey(JackpotWinType.InGameJackpot) && _wins[JackpotWinType.InGameJackpot].Count > 0 ||
-                       _wins.ContainsKey(JackpotWinType.InGameReel) && _wins[JackpotWinType.InGameReel].Count > 0;
+                return _wins.ContainsKey(JackpotWinType.Sap) && _wins[JackpotWinType.Sap].Count > 0 ||
+                       _wins.ContainsKey(JackpotWinType.Wap) && _wins[JackpotWinType.Wap].Count > 0 ||
+                       _wins.ContainsKey(JackpotWinType.Fixed) && _wins[JackpotWinType.Fixed].Count > 0;
             }
 
             var boltonType = BoltOnsTypeMap[typeof(T)];
@@ -114,8 +114,8 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
 
             if (IsInGameType<T>())
             {
-                var found = TryGetWinOfType(JackpotWinType.InGameHost, out typedWin) || TryGetWinOfType(JackpotWinType.InGameJackpot, out typedWin) ||
-                            TryGetWinOfType(JackpotWinType.InGameReel, out typedWin);
+                var found = TryGetWinOfType(JackpotWinType.Sap, out typedWin) || TryGetWinOfType(JackpotWinType.Wap, out typedWin) ||
+                            TryGetWinOfType(JackpotWinType.Fixed, out typedWin);
                 // When nothing is found typedWin is null and the cast yields default(T).
                 win = (T)typedWin;
                 return found;
@@ -137,6 +137,6 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         }
 
         private static readonly IDictionary<Type, JackpotWinType> BoltOnsTypeMap = new Dictionary<Type, JackpotWinType>
-            {{typeof(IJackpotSingleWin), JackpotWinType.Single}, {typeof(IJackpotMultiTierWin), JackpotWinType.MultiTier}};
+            {{typeof(IJackpotSingleWin), JackpotWinType.Single}, {typeof(IJackpotMultiTierWin), JackpotWinType.Multi}};
     }
 }
