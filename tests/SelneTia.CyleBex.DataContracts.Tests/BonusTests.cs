@@ -14,7 +14,7 @@ namespace SelneTia.CyleBex.DataContracts.Tests
           {"id":5,"type":"daily_reward_bonus","recurrence_interval":86400,"prizes":[{"type":"coins","value":100,
            "multiplied_value":200},{"type":"vault","value":{"id":9,"value":50,"multiplied_value":50,"max_balance":500}},
            {"type":"gems","value":1}]}],
-         "vault_instances":[{"id":9,"value":60}]}
+         "vault_instances":[null,{"id":9,"value":60}]}
         """;
 
         [Fact]

@@ -17,7 +17,7 @@ namespace SelneTia.CyleBex.DataContracts.Tests
 
         private const string Group = """
             {"group_number":1,"pot_amount":1000,"players_count":5,"players_above_threshold":3,"user_rank":2,"user_points":40,
-             "top_leaderboard":[{"id":"u1","rank":1,"points":50,"name":"A","image":"i"}],
+             "top_leaderboard":[null,{"id":"u1","rank":1,"points":50,"name":"A","image":"i"}],
              "user_leaderboard":[{"user_id":"me","user_rank":2,"user_points":40,"name":"Me","image":"j"}],
              "payout_tiers":[{"tier_number":1,"tier_name":"gold","users_count":1,"fixed_prize":100,"variable_prize":50}]}
             """;

@@ -77,6 +77,23 @@ namespace SelneTia.CyleBex.Tests
         }
 
         [Fact]
+        public void RepeatingCallStopsWhenItsOwnActionAborts()
+        {
+            IDeferredCall call = null;
+            call = GenericDeferredCall.Execute(TimeSpan.FromMilliseconds(20), () =>
+            {
+                if (++_runs == 2)
+                    call.Abort();
+            }, true, true);
+            Assert.True(_scheduler.PumpUntil(() => _runs == 2, Patience));
+
+            Thread.Sleep(150);
+            _scheduler.Pump();
+            Assert.Equal(2, _runs);
+            Assert.True(call.IsAborted);
+        }
+
+        [Fact]
         public void MainThreadCallWithoutSchedulerThrows()
         {
             Infrastructure.Factory.Initialise(null);

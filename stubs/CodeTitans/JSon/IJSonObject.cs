@@ -45,10 +45,9 @@ namespace CodeTitans.JSon
         /// <summary>The value as a string, long, double or bool; the node itself for objects and arrays; null for JSON null.</summary>
         object ObjectValue { get; }
 
-        bool IsNull { get; }
-
         bool IsArray { get; }
 
+        /// <summary>The items of an array; a JSON null item is null.</summary>
         IEnumerable<IJSonObject> ArrayItems { get; }
 
         /// <summary>The members of an object in document order.</summary>
@@ -64,5 +63,20 @@ namespace CodeTitans.JSon
 
         /// <summary>"c" gives compact JSON text, any other format indented JSON text.</summary>
         string ToString(string format);
+    }
+
+    public static class JSonObjectExtensions
+    {
+        extension(IJSonObject node)
+        {
+            /// <summary>
+            /// True for a JSON null: the node of a null member, or the null that ArrayItems gives for
+            /// a null item.
+            /// </summary>
+            public bool IsNull
+            {
+                get { return node == null || node.ObjectValue == null; }
+            }
+        }
     }
 }

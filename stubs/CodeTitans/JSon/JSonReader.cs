@@ -147,11 +147,6 @@ namespace CodeTitans.JSon
             }
         }
 
-        public bool IsNull
-        {
-            get { return _element.ValueKind == JsonValueKind.Null; }
-        }
-
         public bool IsArray
         {
             get { return _element.ValueKind == JsonValueKind.Array; }
@@ -159,7 +154,12 @@ namespace CodeTitans.JSon
 
         public IEnumerable<IJSonObject> ArrayItems
         {
-            get { return _element.EnumerateArray().Select(item => (IJSonObject)new JSonElementObject(item)).ToList(); }
+            get
+            {
+                return _element.EnumerateArray()
+                    .Select(item => item.ValueKind == JsonValueKind.Null ? null : (IJSonObject)new JSonElementObject(item))
+                    .ToList();
+            }
         }
 
         public IEnumerable<KeyValuePair<string, IJSonObject>> ObjectItems
