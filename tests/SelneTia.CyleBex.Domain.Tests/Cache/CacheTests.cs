@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -240,6 +241,27 @@ namespace SelneTia.CyleBex.Domain.Tests
             var scatter = cache.Scatter();
             Assert.Equal(Url("b"), scatter.First[typeof(Resource).FullName + "_1"]);
             Assert.Equal(2, scatter.Second.Count);
+        }
+
+        [Fact]
+        public void A_prefetch_of_many_ids_over_parallel_native_downloads_caches_every_id()
+        {
+            // The native downloader writes on pool threads, which commit the resource map beside the updating thread.
+            var resources = ((ConsoleColor[])Enum.GetValues(typeof(ConsoleColor))).ToDictionary(c => c, c => Url("c" + (int)c));
+            for (var round = 0; round < 5; round++)
+            {
+                var config = Directory.CreateDirectory(Path.Combine(_root, "config" + round)).FullName;
+                var files = new FileManager(Directory.CreateDirectory(Path.Combine(_root, "data" + round)).FullName);
+                var cache = CacheFactory.Create(config, files, null, 6);
+                Exception error = null;
+                var done = false;
+                cache.Prefetch(resources).Fail(e => error = e).Finally(() => done = true);
+                Pump(cache, () => done);
+
+                Assert.Null(error);
+                var second = CacheFactory.Create(config, files, null, 6);
+                Assert.All(resources.Keys, id => Assert.True(second.IsFetched(id)));
+            }
         }
 
         [Fact]

@@ -54,13 +54,17 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 		public bool Commit()
 		{
 			// A failed write reloads the last saved state, so in-memory metadata does not drift
-			// away from disk.
-			if (!_resourceMap.Commit())
+			// away from disk. The lock keeps a download that commits on another thread from
+			// writing at the same time as the other callers.
+			lock (_resourceMap)
 			{
-				_resourceMap.Revert();
-				return false;
+				if (!_resourceMap.Commit())
+				{
+					_resourceMap.Revert();
+					return false;
+				}
+				return true;
 			}
-			return true;
 		}
 
 		/// <summary>
