@@ -2,6 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using CodeTitans.JSon;
 using SelneTia.CyleBex.Infrastructure.Faye2;
@@ -135,22 +137,67 @@ namespace SelneTia.CyleBex.Faye.Tests
         }
 
         [Fact]
-        public void NoServer_FailsWithoutConnected_ThenConnectsAndSubscribesWhenItComes()
+        public void NoServer_StaysQuietWithoutConnected_ThenConnectsAndSubscribesWhenItComes()
         {
             var server = new FayeServer(FayeServer.FreePort(), false);
             WithClient(server, false, client =>
             {
-                client.Start().Fail(error => _events.Add("start failed"));
-                // ConnectionPending is reported on every fifth failed launch.
-                Assert.DoesNotContain("connected", Await("start failed", "failed", "pending"));
+                client.Start().Then(() => _events.Add("started"));
+                // A launch that reaches no server only counts; every fifth is reported.
+                Assert.Equal(new[] { "pending" }, Await("pending"));
                 Assert.False(client.IsRunning);
 
                 server.Start();
-                Await("connected", "subscribed /test");
+                Await("started", "connected", "subscribed /test");
                 Assert.True(Interlocked.Read(ref _attempts) >= 5, "NumberOfAttempts " + _attempts);
                 server.Publish("/test", "{\"n\":1}");
                 Await("test");
             });
+        }
+
+        [Fact]
+        public void ServerDroppingEachConnection_CountsOfflineLaunches_UntilTheRetryLimit()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int accepted = 0;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        listener.AcceptTcpClient().Close();
+                        Interlocked.Increment(ref accepted);
+                    }
+                }
+                catch (SocketException)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            IFayeClient client = Factory.Create("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/faye", true);
+            client.BackoffStrategy = new UniformEscalationStrategy(TimeSpan.FromMilliseconds(250));
+            client.RetryStrategy = new MaxRetriesStrategy(5);
+            var pending = TimeSpan.Zero;
+            client.ConnectionPending += (time, attempts) => { pending = time; _events.Add("pending " + attempts); };
+            client.FayeReady += () => _events.Add("ready");
+            client.Connected += (s, e) => _events.Add("connected");
+            try
+            {
+                client.Start().Then(() => _events.Add("started"));
+
+                Assert.Equal(new[] { "pending 5" }, Await("pending 5"));
+                Assert.True(pending >= TimeSpan.FromSeconds(1), "pending for " + pending);
+                // Retries 0 to 5 are allowed: six launches, then the client gives up.
+                Thread.Sleep(1000);
+                Assert.Equal(6, Volatile.Read(ref accepted));
+                Assert.Empty(_events);
+            }
+            finally
+            {
+                client.Stop();
+                listener.Stop();
+            }
         }
 
         [Theory]

@@ -18,8 +18,9 @@ using CodeTitans.JSon;
 namespace CodeTitans.Bayeux
 {
     /// <summary>
-    /// One session with a Bayeux server. Requests go out at once; replies and failures come back
-    /// as events raised on the I/O threads. Nothing is raised after Dispose or AbandonConnection.
+    /// One session with a Bayeux server. The handshake is answered on the caller's thread; later
+    /// requests go out at once, and their replies and failures come back as events raised on the
+    /// I/O threads. Nothing is raised after Dispose or AbandonConnection.
     /// </summary>
     public class BayeuxConnection : IDisposable
     {
@@ -59,6 +60,11 @@ namespace CodeTitans.Bayeux
         /// <summary>The /meta/connect in flight; null when none.</summary>
         public object LongPollingRequest { get; private set; }
 
+        /// <summary>
+        /// Sent and answered on the caller's thread. A server that cannot be reached throws an
+        /// InvalidOperationException and raises nothing; one that refuses the handshake raises
+        /// ConnectionFailed and Disconnected, then throws the same.
+        /// </summary>
         public void Handshake()
         {
             State = BayeuxConnectionState.Connecting;
@@ -66,7 +72,22 @@ namespace CodeTitans.Bayeux
             Dictionary<string, object> message = NewMessage("/meta/handshake", "supportedConnectionTypes", types);
             message["version"] = "1.0";
             Request = message;
-            Send(message);
+            string reply;
+            try
+            {
+                reply = PostAsync(Body(message)).GetAwaiter().GetResult();
+            }
+            catch (Exception ex)
+            {
+                State = BayeuxConnectionState.Disconnected;
+                Request = null;
+                throw new InvalidOperationException("The Bayeux server cannot be reached: " + ex.Message, ex);
+            }
+            ProcessAsync(reply).GetAwaiter().GetResult();
+            if (State != BayeuxConnectionState.Connected)
+            {
+                throw new InvalidOperationException("The Bayeux server refused the handshake");
+            }
         }
 
         /// <summary>
@@ -162,13 +183,28 @@ namespace CodeTitans.Bayeux
             return message;
         }
 
+        private static byte[] Body(object message)
+        {
+            return JsonSerializer.SerializeToUtf8Bytes(new[] { message });
+        }
+
         private void Send(object message)
         {
-            byte[] body = JsonSerializer.SerializeToUtf8Bytes(new[] { message });
+            byte[] body = Body(message);
             ClientWebSocket socket = _socket;
             if (socket == null)
             {
-                Task.Run(() => PostAsync(body));
+                Task.Run(async () =>
+                {
+                    try
+                    {
+                        await ProcessAsync(await PostAsync(body));
+                    }
+                    catch (Exception ex)
+                    {
+                        Fail(ex.Message);
+                    }
+                });
                 return;
             }
 
@@ -185,23 +221,17 @@ namespace CodeTitans.Bayeux
             }
         }
 
-        private async Task PostAsync(byte[] body)
+        /// <summary>POSTs the body and gives the reply text.</summary>
+        private async Task<string> PostAsync(byte[] body)
         {
-            try
+            using (var content = new ByteArrayContent(body))
             {
-                using (var content = new ByteArrayContent(body))
+                content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                using (HttpResponseMessage response = await _http.PostAsync(_url, content, _cancel.Token))
                 {
-                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                    using (HttpResponseMessage response = await _http.PostAsync(_url, content, _cancel.Token))
-                    {
-                        response.EnsureSuccessStatusCode();
-                        await ProcessAsync(await response.Content.ReadAsStringAsync(_cancel.Token));
-                    }
+                    response.EnsureSuccessStatusCode();
+                    return await response.Content.ReadAsStringAsync(_cancel.Token);
                 }
-            }
-            catch (Exception ex)
-            {
-                Fail(ex.Message);
             }
         }
 
