@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using SelneTia.CyleBex.Core.Promises;
@@ -211,6 +212,31 @@ namespace SelneTia.CyleBex.Domain.Tests
 
             Assert.Equal(Body("/a"), ReadAll(Settle(cache, cache.Fetch(Resource.A))));
             Assert.Equal(2, Requests("/a"));
+        }
+
+        [Fact]
+        public void A_disposed_Get_left_to_the_collector_does_not_free_the_Fetch_still_in_use()
+        {
+            var cache = Create();
+            GetDisposeAndDrop(cache);
+            var fetch = cache.Fetch(Resource.A);
+            ReadAll(Settle(cache, fetch));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            var invalidated = false;
+            cache.Invalidate(new[] { Resource.A }).Then(() => invalidated = true);
+            Assert.False(invalidated);
+            Assert.True(cache.IsFetched(Resource.A));
+            GC.KeepAlive(fetch);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void GetDisposeAndDrop(ICache cache)
+        {
+            var get = cache.Get(Resource.A, Url("a"));
+            Settle(cache, get);
+            ((IDisposable)get).Dispose();
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using SelneTia.CyleBex.Core.Promises;
 using SelneTia.CyleBex.DataContracts;
 
@@ -16,6 +17,7 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
         private readonly IFileManagerExtension _fileManagerExtension;
         private readonly string _targetUrl;
         private Stream _stream;
+        private int _disposed;
         private readonly List<IBasePromise> _linkedPromises = new List<IBasePromise>();
 
         public HotPromise(ICacheController controller, IFileManagerExtension fileManager, string url) 
@@ -68,7 +70,7 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 
         /// <summary>
         /// The finalizer also frees the reference, so a promise that is never disposed still lets
-        /// the entry leave the hot set; Dispose does not stop this, so Free can run twice.
+        /// the entry leave the hot set; only the first Dispose frees it.
         /// </summary>
         ~HotPromise()
         {
@@ -77,6 +79,8 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 
         public void Dispose()
         {
+            if (Interlocked.Exchange(ref _disposed, 1) != 0)
+                return;
             if (_stream != null)
                 _stream.Dispose();
             _cacheController.Free(_targetUrl);
