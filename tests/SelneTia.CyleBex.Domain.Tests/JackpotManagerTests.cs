@@ -100,6 +100,23 @@ namespace SelneTia.CyleBex.Domain.Tests
         }
 
         [Fact]
+        public void Consuming_a_held_win_raises_WinsUpdated_and_a_win_no_longer_held_does_not()
+        {
+            var manager = Start();
+            var updates = 0;
+            manager.UserWins.WinsUpdated += () => updates++;
+            manager.Update(Parse<IJackpotsWinData>("{'jackpots_wins':[{'type':'sap','win_id':8,'template_id':3,'game_id':101,'tier_position':0}," +
+                "{'type':'fixed','win_id':9,'template_id':5}]}").JackpotWins);
+            var inGame = manager.UserWins.GetJackpotWins<IInGameProgressiveJackpotWin>();
+
+            manager.UserWins.ConsumeWins(inGame);
+            manager.UserWins.ConsumeWins(inGame);
+
+            Assert.Equal(3, updates);
+            Assert.False(manager.UserWins.HasWins<IInGameProgressiveJackpotWin>());
+        }
+
+        [Fact]
         public void A_won_fixed_tier_keeps_its_value_and_a_status_without_timestamp_is_always_taken()
         {
             var manager = Start();

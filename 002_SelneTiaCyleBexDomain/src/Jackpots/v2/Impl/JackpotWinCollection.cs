@@ -38,14 +38,14 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         }
 
         /// <summary>
-        /// Removes by the list's equality check on the win instance; a win whose type has no list,
-        /// or that is not in the list, is ignored without error.
+        /// Removes by the list's equality check on the win instance and raises WinsUpdated; a win
+        /// whose type has no list, or that is not in the list, is ignored without error.
         /// </summary>
         public void ConsumeWin<T>(T win) where T : IJackpotWin
         {
-            if (_wins.ContainsKey(win.Type))
+            if (_wins.ContainsKey(win.Type) && _wins[win.Type].Remove(win) && WinsUpdated != null)
             {
-                _wins[win.Type].Remove(win);
+                WinsUpdated();
             }
         }
 
