@@ -81,5 +81,23 @@ namespace SelneTia.CyleBex.Domain.Tests
             Assert.Equal(1, completed);
             Assert.Equal(2, timers.Calls.Count);
         }
+
+        [Fact]
+        public void A_meter_let_go_by_a_clear_or_another_id_never_expires_later()
+        {
+            var timers = new TestTimers();
+            var manager = new Manager(timers);
+            var expired = new List<long>();
+            manager.Expired += () => expired.Add(manager.Metadata.Id);
+
+            manager.Update(Update(72, "in_progress", 0, 1800).ProgressMeter);
+            manager.Update((IProgressionMeter)null);
+            manager.Update(Update(73, "in_progress", 0, 90).ProgressMeter);
+            timers.FireUpTo(TimeSpan.FromSeconds(90));
+            manager.Update(Update(74, "completed", 1000).ProgressMeter);
+            timers.FireUpTo(TimeSpan.FromSeconds(2000));
+
+            Assert.Equal(new long[] { 73 }, expired);
+        }
     }
 }

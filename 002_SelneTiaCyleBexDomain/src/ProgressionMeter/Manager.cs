@@ -66,6 +66,7 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter
 
             if (meter == null)
             {
+                if (_activeMeter != null) _activeMeter.Release();
                 _activeMeter = null;
                 _meterFull = false;
 
@@ -77,6 +78,7 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter
             {
                 // Event delegates are read now. Handlers added after this point are not seen by
                 // this Meter.
+                if (_activeMeter != null) _activeMeter.Release();
                 _activeMeter = new Meter(meter, Completed, Full, Expired, TimerFactory);
                 _meterFull = false;
 

@@ -97,6 +97,18 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter.Impl
             }
         }
 
+        /// <summary>
+        /// Cancels the expiration timer when the meter is let go, so its deadline cannot fire
+        /// OnExpired.
+        /// </summary>
+        public void Release()
+        {
+            if (_expirationTimer != null)
+            {
+                _expirationTimer.Abort();
+            }
+        }
+
         public void Increment(TargetTrigger trigger, long value)
         {
             if (trigger == Inner.TargetTrigger)
