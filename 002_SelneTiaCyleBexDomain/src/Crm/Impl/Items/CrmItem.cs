@@ -182,7 +182,12 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
 
         static bool IsValidEmail(string email)
         {
-            return true;
+            // A name, an @ and a dotted domain, with no spaces. For example, "ann@example.org" matches.
+            var emailRegex = @"^[^@\s]+@[^@\s]+\.[^@\s.]+$";
+            var regex = new Regex(emailRegex);
+            var result = regex.IsMatch(email);
+
+            return result;
         }
 
         internal static bool IsValidPhoneNumber(string phoneNumber)
