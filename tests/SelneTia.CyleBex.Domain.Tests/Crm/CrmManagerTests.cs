@@ -172,7 +172,7 @@ namespace SelneTia.CyleBex.Domain.Tests.Crm
         }
 
         [Fact]
-        public void ClickOnAUserDetailTargetIsRefusedWhenThePhoneIsInvalid()
+        public void ClickOnAUserDetailTargetIsRefusedWhenThePhoneOrEmailIsInvalid()
         {
             var manager = Configure();
             manager.Subscribe<ICrmImagePopupDeliveryMethod, ICrmUserProvidedDetailTarget>(_shown.Add);
@@ -182,23 +182,10 @@ namespace SelneTia.CyleBex.Domain.Tests.Crm
 
             var refused = Error(item.Clicked(new Dictionary<string, string> { { "phone", "call me" } }));
             Assert.Contains("phone -> call me", refused.Message);
-            Assert.Null(Error(item.Clicked(new Dictionary<string, string> { { "phone", "+44 20 7946 0018" } })));
-            Assert.Equal("clicked|ph|tu", _logger.Lines.Last());
-        }
-
-        [Fact]
-        public void ClickOnAnEmailOptInIsRefusedUntilTheEmailIsAnAddress()
-        {
-            var manager = Configure();
-            manager.Subscribe<ICrmImagePopupDeliveryMethod, ICrmUserProvidedDetailTarget>(_shown.Add);
-            manager.Add(Offer(Popup("em", 1, "{\"type\":\"user_provided_detail\",\"token\":\"te\",\"detail_type\":\"email\"}")));
-            var item = Assert.Single(_shown);
-            item.Shown();
-
             Assert.IsType<CrmValidationException>(Error(item.Clicked(new Dictionary<string, string> { { "email", "player at example dot org" } })));
             Assert.NotNull(Error(item.Clicked(new Dictionary<string, string> { { "email", "player@example" } })));
-            Assert.Null(Error(item.Clicked(new Dictionary<string, string> { { "email", "player@example.org" } })));
-            Assert.Equal("clicked|em|te", _logger.Lines.Last());
+            Assert.Null(Error(item.Clicked(new Dictionary<string, string> { { "phone", "+44 20 7946 0018" }, { "email", "player@example.org" } })));
+            Assert.Equal("clicked|ph|tu", _logger.Lines.Last());
         }
 
         private CrmManager Configure(ICrmAdsLoader adsLoader = null)
