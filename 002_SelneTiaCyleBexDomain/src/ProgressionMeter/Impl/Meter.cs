@@ -66,10 +66,7 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter.Impl
 
             // Cancels the previous timer before a new one may be scheduled, so an outdated
             // deadline cannot fire OnExpired.
-            if (_expirationTimer != null)
-            {
-                _expirationTimer.Abort();
-            }
+            Release();
 
             _lastUpdate = DateTime.UtcNow;
             // TimeRemaining is in seconds and relative to receipt time. For example, 90 received
@@ -98,8 +95,8 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter.Impl
         }
 
         /// <summary>
-        /// Cancels the expiration timer when the meter is let go, so its deadline cannot fire
-        /// OnExpired.
+        /// Cancels the expiration timer, so its deadline cannot fire OnExpired. Runs on each update
+        /// and when the Manager lets the meter go.
         /// </summary>
         public void Release()
         {
