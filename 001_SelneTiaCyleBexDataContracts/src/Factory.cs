@@ -40,11 +40,19 @@ namespace SelneTia.CyleBex.DataContracts
         /// </summary>
         static readonly IDictionary<Type, Parser> Parsers = new Dictionary<Type, Parser>();
         #region Parser registrations
+        /// <summary>
+        /// The runtime runs this once per closed type and holds back every other thread until it
+        /// is done, so concurrent first calls never fill or read a half-filled table.
+        /// </summary>
+        static Factory()
+        {
+            Initialize();
+        }
+
         static void Initialize()
         {
             // Any entry means registration already ran; a second run would throw because
-            // Dictionary.Add rejects duplicate keys. Nothing locks this check, so concurrent first
-            // calls can race.
+            // Dictionary.Add rejects duplicate keys.
             if (Parsers.Count > 0)
                 return;
             // Initialize standard types

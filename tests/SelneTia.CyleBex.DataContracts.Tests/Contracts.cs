@@ -1,7 +1,7 @@
 using SelneTia.CyleBex.DataContracts;
 using Xunit;
 
-// Factory<T> fills its parser table on first use without a lock, so the tests run one at a time.
+// Factory<T> keeps its tables and its error event in statics, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SelneTia.CyleBex.DataContracts.Tests

@@ -27,7 +27,9 @@ namespace SelneTia.CyleBex.DataContracts.Tests
           "geotracking":{"enabled":false,"track_url":"gt"},"teak":{"teak_enabled":false,"teak_secret":"x"},
           "bonuses":{"level_up_collect_enabled":true},
           "timeout":{"max_game_load_time":30,"max_response_time":10,"high_responses_limit":3},
-          "payments":{"resumption_enabled":true},"loyalty":{"show":true}},
+          "payments":{"resumption_enabled":true},"loyalty":{"show":true},
+          "Gift":{"title":"g","text":"t","amount":5000000000,"status_url":"gs","send_url":"gd","collect_url":"gc","action":"a",
+           "object_id":"o","gifts_for_not_playing_friends":true,"gift_capping_per_friend":2,"select_all":false}},
          "tutorial":{"show":true},"feedback_form":{},
          "bonuses":[{"id":1,"type":"cashback_bonus","amount":10,"min_value":1,"max_value":50},{"id":2,"type":"unknown_bonus"}],
          "ab_testing":[{"experiment_name":"e1","value":"b","parameters":[{"type":"int","name":"n","value":"7"},{"type":"bool","name":"x","value":true}]}],
@@ -64,6 +66,7 @@ namespace SelneTia.CyleBex.DataContracts.Tests
 
             var settings = init.Settings;
             Assert.Equal("tok", settings.SessionToken);
+            Assert.Equal(5000000000L, settings.Gifts.Amount);
             Assert.Equal(new DateTime(2026, 12, 13, 10, 0, 0, DateTimeKind.Utc), settings.ServerTime.ToUniversalTime());
             Assert.Equal(300, settings.MaxIdleTimeInSlotGame);
             Assert.Equal("http://127.0.0.1:8000/", settings.BaseUrl);

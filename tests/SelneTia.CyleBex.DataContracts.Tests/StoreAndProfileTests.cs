@@ -109,6 +109,9 @@ namespace SelneTia.CyleBex.DataContracts.Tests
 
             Assert.True(Contracts.Read<IPlatformAccountDeactivatedData>("""{"deactivated":true}""").Deactivated);
             Assert.Equal(6, Contracts.Read<IFacebookLogout>("""{"user":{"balance":6}}""").User.Balance);
+            var refused = Contracts.Read<IFacebookLogout>("""{"error":{"code":5,"message":"m"}}""");
+            Assert.Equal(5, refused.Error.Code);
+            Assert.Null(refused.User);
             Assert.Equal(8, Contracts.Read<IFacebookConnectedData>("""{"user":{"balance":8}}""").User.Balance);
         }
 

@@ -23,9 +23,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         {
             Title = input["title"].StringValue;
             Text = input["text"].StringValue;
-            // Read as a 32-bit value and widened to long. Values beyond the Int32 range are
-            // therefore not supported by this read.
-            Amount = input["amount"].Int32Value;
+            Amount = input["amount"].Int64Value;
             StatusUrl = input["status_url"].StringValue;
             SendUrl = input["send_url"].StringValue;
             CollectUrl = input["collect_url"].StringValue;
