@@ -94,6 +94,15 @@ namespace SelneTia.CyleBex.Domain.Tests
             var bonus = manager.GetBonusWithType<IInstantRewardBonus>();
             Assert.Equal(500, bonus.GetMaxVaultCoinValue());
             Assert.Equal(1000, bonus.GetMaxVaultCoinValue(true));
+
+            // Thirty minutes at 10 a minute add 300 to the vault, and twice that to the doubled vault.
+            var growing = Parse<IBonusesStatus>("{'bonuses':[{'id':5,'type':'instant_reward_bonus','recurrence_interval':60," +
+                "'prizes':[{'type':'vault','value':{'id':9,'value':50,'multiplied_value':100,'max_balance':5000,'increment_per_minute_min':10}}]}]}").Bonuses.Single();
+            typeof(IScheduledBonus).Assembly.GetType("SelneTia.CyleBex.DataContracts.Impl.ScheduledBonus").GetProperty("ReceivedAt")
+                .SetValue(growing, DateTime.UtcNow.AddMinutes(-30));
+            manager.PopulateStore(new[] { growing });
+            Assert.Equal(350, manager.GetBonusWithType<IInstantRewardBonus>().GetMaxVaultCoinValue());
+            Assert.Equal(700, manager.GetBonusWithType<IInstantRewardBonus>().GetMaxVaultCoinValue(true));
         }
 
         [Fact]
