@@ -99,6 +99,24 @@ namespace SelneTia.CyleBex.Domain.Tests.Crm
         }
 
         [Fact]
+        public void BannerHeldWhileDisabledOutlivesTheRemovalOfTheShownOne()
+        {
+            var manager = Configure();
+            manager.Subscribe<ICrmInLobbyImageSpecialOfferBannerDeliveryMethod, ICrmBlankTarget>(_shown.Add);
+            const string Banner = "{\"offer_id\":\"ID\",\"delivery_method\":{\"type\":\"in_lobby_image_special_offer_banner\","
+                                  + "\"url\":\"http://127.0.0.1/ID.png\",\"width\":300,\"height\":100,\"target\":{\"type\":\"blank\"}}}";
+            manager.Add(Offer(Banner.Replace("ID", "b1")));
+            _shown[0].Shown();
+            manager.IsBannersCollectionEnabled = false;
+            manager.Add(Offer(Banner.Replace("ID", "b2")));
+
+            manager.Add(Offer("{\"offer_id\":\"rb\",\"delivery_method\":{\"type\":\"remove_banner\",\"banner_type\":\"in_lobby_image_special_offer_banner\"}}"));
+            manager.IsBannersCollectionEnabled = true;
+
+            Assert.Equal(new[] { "b1", "b2" }, _shown.Select(i => i.OfferId));
+        }
+
+        [Fact]
         public void ProductTargetReachesTheProductListenerNotTheCatalogOne()
         {
             var manager = Configure();

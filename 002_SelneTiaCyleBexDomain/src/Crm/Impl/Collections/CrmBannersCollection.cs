@@ -87,7 +87,10 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
 
             _readyItems.Remove(deliveryMethod);
             var type = deliveryMethod.GetType();
-            _suspendedItems.Remove(type);
+            // Only this item leaves the suspended map and the lookup: another banner of its type,
+            // or a later one with its offer ID, may stand there.
+            _suspendedItems.Remove(new KeyValuePair<Type, CrmItem>(type, item));
+            DictionaryOfItems.Remove(new KeyValuePair<string, CrmItem>(item.OfferId, item));
         }
 
         public override bool IsEnabled

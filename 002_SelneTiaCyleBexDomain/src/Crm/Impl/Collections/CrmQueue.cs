@@ -99,9 +99,10 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
             // True when due items exist but none has listeners.
             HasSuspendedItems = noListeners;
 
+            // Show, not ShowAfterDelay: this call must not end a pending interval wait.
             if (closestTimeToScheduledDelivery < TimeSpan.MaxValue)
             {
-                ScheduleShow(closestTimeToScheduledDelivery);
+                _deferredCall.Execute(closestTimeToScheduledDelivery, Show);
             }
         }
 
@@ -180,14 +181,14 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
 
         private void RemoveExpired(DateTime currentTime)
         {
-            // The item on display stays at index 0 and is never expired here. This reads index 0,
-            // so the queue must not be empty.
+            // The item on display is never expired here, wherever an item sorted before it has put
+            // it. This reads index 0, so the queue must not be empty.
             var index = _current == _queue[0] ? 1 : 0;
             var offset = index;
 
             for (; index < _queue.Count; index++)
             {
-                if (currentTime > _queue[index].DeliveryDeadline)
+                if (_queue[index] != _current && currentTime > _queue[index].DeliveryDeadline)
                 {
                     _queue[index].Expire();
                 }

@@ -34,7 +34,7 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
             if (_suspendedItems.Count > 0)
             {
                 // Also drops the offer from lookup, so TryGetItemByOfferId stops finding it.
-                _suspendedItems.Remove(item);
+                _suspendedItems.RemoveAll(suspended => suspended == item);
             }
             DictionaryOfItems.Remove(item.OfferId);
         }

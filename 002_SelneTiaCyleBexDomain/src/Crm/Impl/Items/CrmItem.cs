@@ -228,6 +228,13 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
                 Manager.Downloader.Download(downloadable)
                        .Then((streams) =>
                        {
+                           // Streams that come after the item left Pending, or after another
+                           // download, are only disposed.
+                           if (_state != CrmState.Pending || Assets != null)
+                           {
+                               new CrmAssets(streams).Dispose();
+                               return;
+                           }
                            // Assets are set before processing, so the item reaches the client with
                            // its streams.
                            Assets = new CrmAssets(streams);
@@ -433,11 +440,14 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
 
         bool IsDataValid(IDictionary<string, string> data, out IList<string> invalid)
         {
-            // Only user-detail targets are validated. For them, data must be non-null, or the loop
-            // throws.
+            // Only user-detail targets are validated. For them, null data is refused.
             if (Crm?.DeliveryMethod?.Target is ICrmUserProvidedDetailTarget)
             {
                 invalid = new List<string>();
+                if (data == null)
+                {
+                    return false;
+                }
                 foreach (var item in data)
                 {
                     if (_validators.ContainsKey(item.Key) && !_validators[item.Key](item.Value))
