@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using SelneTia.CyleBex.Core.Promises;
 using SelneTia.CyleBex.Domain.Cache;
@@ -191,6 +192,19 @@ namespace SelneTia.CyleBex.Domain.Tests
             Assert.True(second.IsFetched(Resource.A));
             Assert.Equal(Body("/a"), ReadAll(Settle(second, second.Fetch(Resource.A, Url("a")))));
             Assert.Equal(1, Requests("/a"));
+        }
+
+        [Fact]
+        public void A_second_cache_keeps_two_entries_last_used_at_the_same_time()
+        {
+            var first = Create();
+            Settle(first, first.Prefetch(new Dictionary<Resource, Uri> { { Resource.A, Url("a") }, { Resource.B, Url("b") } }));
+            var file = Path.Combine(_config, "cacheEntry.json");
+            File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "(\"Timestamp\":)\\d+", "${1}133000000000000000"));
+
+            var second = Create();
+
+            Assert.True(second.IsFetched(Resource.A) && second.IsFetched(Resource.B));
         }
 
         [Fact]

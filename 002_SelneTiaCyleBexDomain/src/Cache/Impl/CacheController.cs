@@ -60,14 +60,14 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 			_cacheManager.Initialize(downloader, numParallelDownloads);
 
 			// Keyed by timestamp, so the oldest entries come first and become the front of each
-			// eviction list. Two entries with the exact same timestamp make Add throw.
-			var sortedResources = new SortedDictionary<DateTime, KeyValuePair<string, ICacheEntry>>();
+			// eviction list; the url breaks ties, so entries with the same timestamp are all kept.
+			var sortedResources = new SortedDictionary<(DateTime, string), KeyValuePair<string, ICacheEntry>>();
 			var entries = _cacheManager.GetResources();
 			foreach (var entry in entries)
 			{
 				//We lost file location, so we lost file
 				if (entry.Value.Directory == null) continue;
-				sortedResources.Add(entry.Value.Timestamp, entry);
+				sortedResources.Add((entry.Value.Timestamp, entry.Key), entry);
 			}
 
 			//now that we have sorted entries, we need to link ourselves to the storage units (aka: file location of the current platform)
