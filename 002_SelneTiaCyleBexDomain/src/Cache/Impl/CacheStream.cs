@@ -49,7 +49,12 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 		public override long Seek(long offset, SeekOrigin origin)
 		{
 			if (_aggregatedStream == null)
-				return 0;
+			{
+				// As with Position: the stream not yet created is empty, so the offset is the target.
+				if (offset == 0)
+					return 0;
+				_aggregatedStream = _streamCreator(offset);
+			}
 			return _aggregatedStream.Seek(offset, origin);
 		}
 
