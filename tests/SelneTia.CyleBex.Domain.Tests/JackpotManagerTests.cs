@@ -180,8 +180,9 @@ namespace SelneTia.CyleBex.Domain.Tests
         {
             var data = Init("'jackpots_templates':[" +
                 "{'jackpot_template_type':'sap','id':3,'min_wager':0,'max_wager':99,'jackpot_tiers':[{'tier_position':0,'tier_type':'sap'},{'tier_position':1,'tier_type':'sap'}]}," +
-                "{'jackpot_template_type':'sap','id':6,'min_wager':100,'max_wager':1000,'jackpot_tiers':[{'tier_position':1,'tier_type':'sap'}]}]",
-                Lobby(Game(101, "'game_jackpot_templates':[{'id':3},{'id':6}]")));
+                "{'jackpot_template_type':'sap','id':6,'min_wager':100,'max_wager':1000,'jackpot_tiers':[{'tier_position':1,'tier_type':'sap'}]}," +
+                "{'jackpot_template_type':'wap','id':7,'min_wager':0,'max_wager':1000,'jackpot_tiers':[{'tier_position':0,'tier_type':'wap'}]}]",
+                Lobby(Game(101, "'game_jackpot_templates':[{'id':3},{'id':6}]"), Game(102, "'game_jackpot_templates':[{'id':7}]")));
             var manager = new JackpotManager();
             manager.Init(data.JackpotsTemplates, data.GamesConfiguration.Games.Values);
             IJackpotGame game;
@@ -196,6 +197,9 @@ namespace SelneTia.CyleBex.Domain.Tests
             Assert.False(game.HasQualifyingJackpots(2000));
             Assert.True(game.HasJackpotsOfType(JackpotTemplateType.Sap));
             Assert.True(game.IsSinglePlayerGame);
+            // A wide-area progressive is shared by many players.
+            manager.TryGetJackpotGame(102, out game);
+            Assert.False(game.IsSinglePlayerGame);
         }
     }
 }

@@ -177,9 +177,13 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
                 }
             }
 
-            // Remove expired games not updated
+            // Remove expired games not updated, and their assignments on the jackpots
             foreach (var expiredSessionId in allCurrentGames)
             {
+                foreach (var templateId in _jackpotGames[expiredSessionId].Templates.Where(_jackpots.ContainsKey))
+                {
+                    _jackpots[templateId].UnassignGame(expiredSessionId);
+                }
                 RemoveJackpotGame(expiredSessionId);
             }
 

@@ -296,8 +296,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         /// </summary>
         private static bool IsSinglePlayerJackpot(JackpotTemplateType type)
         {
-            return type == JackpotTemplateType.Sap ||
-                   type == JackpotTemplateType.Wap;
+            return type == JackpotTemplateType.Sap;
         }
 
         /// <summary>
