@@ -45,7 +45,7 @@ namespace SelneTia.CyleBex.Domain.Tests
             manager.Update(Update(2, "completed", 1000).ProgressMeter);
             manager.Update((IProgressionMeter)null);
 
-            Assert.Equal(new[] { "new -", "full", "completed", "new 1", "expired", "completed", "disabled 2" }, log);
+            Assert.Equal(new[] { "new 1", "full", "completed", "new 2", "expired", "completed", "disabled 2" }, log);
 
             var reward = first.ProgressMeterRewards.Single();
             manager.Update(reward);

@@ -83,8 +83,8 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter
                 _meterFull = false;
 
                 if (Completed != null && wasFull) Completed();
-                // New receives the previous metadata, which is null when no meter existed before.
-                if (New != null) New(_previousMetadata);
+                // New receives the metadata of the meter just activated.
+                if (New != null) New(Metadata);
                 if (Metadata.Status == ProgressionMeterStatus.Complete && Completed != null) Completed();
             }
             else

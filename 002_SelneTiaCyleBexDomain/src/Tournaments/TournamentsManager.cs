@@ -358,8 +358,8 @@ namespace SelneTia.CyleBex.Domain.Tournaments
         }
 
         /// <summary>
-        /// Uses the first entry whose template is known, which need not be templateId; only when no
-        /// entry qualifies is templateId disqualified. A null updates throws.
+        /// Uses the first entry for templateId; only when there is none is templateId disqualified.
+        /// A null updates throws.
         /// </summary>
         public void UpdateSingle(IEnumerable<ITournamentData> updates, int templateId)
         {
@@ -369,7 +369,7 @@ namespace SelneTia.CyleBex.Domain.Tournaments
             }
 
             var data = updates.FirstOrDefault(
-                t => t != null && t.Template != null && _tournaments.ContainsKey(t.Template.TemplateId));
+                t => t != null && t.Template != null && t.Template.TemplateId == templateId);
             if (data == null)
             {
                 _tournaments[templateId].Disqualify();

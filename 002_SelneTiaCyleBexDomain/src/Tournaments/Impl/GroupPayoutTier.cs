@@ -33,14 +33,16 @@ namespace SelneTia.CyleBex.Domain.Tournaments.Impl
         {
             if (tier != null)
             {
+                // A tier the group held before leaves the union first.
+                group.SetUserTier(null);
                 UserPayoutMap[group] = tier;
                 UserTiers.Add(tier);
             }
             else
             {
                 // The tier is removed from the union before the map entry, because the map lookup
-                // is needed to find it.
-                if (UserPayoutMap.ContainsKey(group))
+                // is needed to find it, and only when no other group holds it.
+                if (UserPayoutMap.ContainsKey(group) && UserPayoutMap.Values.Count(t => Equals(t, UserPayoutMap[group])) == 1)
                     UserTiers.Remove(UserPayoutMap[group]);
                 
                 UserPayoutMap.Remove(group);
