@@ -154,6 +154,8 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
         /// Each pass does at most one step, and unsubscribes go before subscribes. Every request
         /// sent adds one to _lockRequests, and its response handler removes it. When no request is
         /// sent, or the call throws, the count is taken back here so the loop cannot stall.
+        /// The queues are written by Subscribe and Unsubscribe under the _subscribers lock. Only
+        /// this thread dequeues, so a Count above zero still holds at the locked Dequeue.
         /// </summary>
         private void MainLoop(ref Int32 retry)
         {
@@ -164,7 +166,11 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
 
                 try
                 {
-                    String channel = _channelsUnsubscribeQueue.Dequeue();
+                    String channel;
+                    lock (_subscribers)
+                    {
+                        channel = _channelsUnsubscribeQueue.Dequeue();
+                    }
 
                     _isReadyToAcceptPushes = false;
                     if (_connection.Subscribed(channel))
@@ -190,7 +196,11 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
 
                 try
                 {
-                    String channel = _channelsSubscribeQueue.Dequeue();
+                    String channel;
+                    lock (_subscribers)
+                    {
+                        channel = _channelsSubscribeQueue.Dequeue();
+                    }
 
                     _isReadyToAcceptPushes = false;
                     if (!_connection.Subscribed(channel))
