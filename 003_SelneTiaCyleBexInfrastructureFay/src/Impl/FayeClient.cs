@@ -114,9 +114,12 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
         {
             // Every known channel is queued again, so a reconnect restores all server
             // subscriptions. Start has emptied the queues beforehand.
-            foreach (KeyValuePair<String, List<Action<IJSonObject>>> pair in _subscribers)
+            lock (_subscribers)
             {
-                _channelsSubscribeQueue.Enqueue(pair.Key);
+                foreach (KeyValuePair<String, List<Action<IJSonObject>>> pair in _subscribers)
+                {
+                    _channelsSubscribeQueue.Enqueue(pair.Key);
+                }
             }
 
             _isReadyToAcceptPushes = false;
