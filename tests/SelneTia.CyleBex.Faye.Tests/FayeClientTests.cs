@@ -137,6 +137,27 @@ namespace SelneTia.CyleBex.Faye.Tests
         }
 
         [Fact]
+        public void DisposedWhileStarted_EndsTheWorker()
+        {
+            var server = new FayeServer();
+            WithClient(server, false, client =>
+            {
+                StartAndAwaitSubscribed(client);
+
+                // The worker ends with its connection down, and connects no more.
+                client.Dispose();
+                DateTime deadline = DateTime.UtcNow.AddSeconds(5);
+                while (client.Status != FayeStatus.Disconnected && DateTime.UtcNow < deadline)
+                {
+                    Thread.Sleep(50);
+                }
+                string late;
+                Assert.False(_events.TryTake(out late, 1000), "After Dispose: " + late);
+                Assert.Equal(FayeStatus.Disconnected, client.Status);
+            });
+        }
+
+        [Fact]
         public void NoServer_StaysQuietWithoutConnected_ThenConnectsAndSubscribesWhenItComes()
         {
             var server = new FayeServer(FayeServer.FreePort(), false);

@@ -655,6 +655,9 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
                         _connection.Dispose();
                     }
                 }
+
+                // As in a hard Stop, the worker ends instead of launching again.
+                _stopEvent.Set();
             }
         }
 
