@@ -112,6 +112,7 @@ namespace SelneTia.CyleBex.DataContracts.Tests
             var refused = Contracts.Read<IFacebookLogout>("""{"error":{"code":5,"message":"m"}}""");
             Assert.Equal(5, refused.Error.Code);
             Assert.Null(refused.User);
+            Assert.Equal(5, Contracts.Read<IFacebookConnectedData>("""{"code":5}""").Error.Code);
             Assert.Equal(8, Contracts.Read<IFacebookConnectedData>("""{"user":{"balance":8}}""").User.Balance);
         }
 

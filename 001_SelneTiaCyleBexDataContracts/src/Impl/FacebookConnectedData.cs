@@ -13,13 +13,15 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         public IPlayer User { get; private set; }
 
         /// <summary>
-        /// The error state is read first; "user" is then required, as in FacebookLogout.
+        /// The error state is read first; "user" is then required unless an error was
+        /// found, as in FacebookLogout.
         /// </summary>
         public override void Read(IJSonObject input)
         {
             base.Read(input);
 
-            User = Json.ToObject<Player>(input[UserKey]);
+            if (Error == null || input.Contains(UserKey))
+                User = Json.ToObject<Player>(input[UserKey]);
         }
     }
 }
