@@ -61,7 +61,7 @@ namespace SelneTia.CyleBex.Infrastructure.Unzipper.Impl
                                                                       }
                                                                       else
                                                                       {
-                                                                          (Outcome as IBasePromise).ReportFail(_exception);
+                                                                          Outcome.ReportFail(_exception);
                                                                       }
 
                                                                       // Removal comes after the promise is settled, so the
