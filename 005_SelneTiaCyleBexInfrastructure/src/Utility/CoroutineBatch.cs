@@ -14,7 +14,7 @@ namespace SelneTia.CyleBex.Infrastructure.Utility
         private int _counter;
         private SystemDeferredCall _callback;
 
-        public CoroutineBatch() : base((Action)null)
+        public CoroutineBatch() : base(null)
         {
         }
 
