@@ -67,9 +67,9 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
             RetryStrategy = new InfiniteRetriesStrategy();
         }
 
-        private void KeepAlive(IJSonObject iJSonObject)
+        private void KeepAlive(IJSonObject advice)
         {
-            if (iJSonObject == null)
+            if (advice == null)
             {
                 // A response without advice falls back to the 180 s default. Advice without a
                 // timeout keeps the previous value.
@@ -77,12 +77,12 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
             }
             else
             {
-                if (iJSonObject.Contains(TimeoutIdTag))
+                if (advice.Contains(TimeoutIdTag))
                 {
                     // Advice timeout is in milliseconds; it is doubled and turned into seconds,
                     // with a floor of 30. For example, 45000 gives 90 s and 10000 gives 20, which
                     // is raised to 30.
-                    _connectionTimeout = Math.Max(MinTimeoutPeriod, (iJSonObject[TimeoutIdTag].Int32Value << 1) / 1000);
+                    _connectionTimeout = Math.Max(MinTimeoutPeriod, (advice[TimeoutIdTag].Int32Value << 1) / 1000);
                 }
             }
         }
@@ -845,7 +845,7 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
         /// Listener exceptions are swallowed here, since reporting them through this method again
         /// could recurse.
         /// </summary>
-        protected virtual void OnInternalError(Exception obj)
+        protected virtual void OnInternalError(Exception error)
         {
             SetStatus(FayeStatus.InternalError);
 
@@ -853,7 +853,7 @@ namespace SelneTia.CyleBex.Infrastructure.Faye2.Impl
             {
                 try
                 {
-                    InternalError(obj);
+                    InternalError(error);
                 }
                 catch
                 {
