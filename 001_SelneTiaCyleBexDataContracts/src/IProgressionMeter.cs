@@ -16,4 +16,12 @@ namespace SelneTia.CyleBex.DataContracts
         long Amount { get; }
         int Id { get; }
     }
+
+    /// <summary>
+    /// The non-generic base lets meters with different reward types share one collection.
+    /// </summary>
+    public interface IProgressionMeter<T> : IProgressionMeter
+    {
+        T Reward { get; }
+    }
 }
