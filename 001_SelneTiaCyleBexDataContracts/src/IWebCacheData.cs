@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace SelneTia.CyleBex.DataContracts
 {
     /// <summary>
-    /// The only contract here extending IJSonSerializable, so implementers handle their own JSON
-    /// reading and writing.
+    /// Extends IJSonSerializable, so implementers handle their own JSON reading and writing.
     /// </summary>
     public interface IWebCacheData : IJSonSerializable
     {

@@ -16,8 +16,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         public string AwardOn { get; private set; }
 
         /// <summary>
-        /// This hides the base EndLocationType with a string that Read never assigns, so it is null
-        /// unless set elsewhere.
+        /// A string that Read never assigns, so it is null unless set elsewhere.
         /// </summary>
         public new string EndLocationType { get; private set; }
 

@@ -44,8 +44,6 @@ namespace SelneTia.CyleBex.DataContracts.Impl
                     return new CrmLoyaltyPointsTarget();
                 case "lightning_points":
                     return new CrmLightningPointsTarget();
-                // CrmBadgeTarget, CrmMultipleTarget and CrmUserProvidedDetailTarget are classes
-                // defined outside this group.
                 case "badge":
                     return new CrmBadgeTarget();
                 case "multiple":

@@ -17,7 +17,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 
 		#endregion
 
-		#region IJackpotTemplate members
+		#region IJackpotTier members
 
 		public JackpotTemplateType Type
 		{

@@ -20,7 +20,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         {
             base.Read(input);
 
-            // Specific handling of LightingReelGame's properties
+            // Specific handling of LightningReelReward's properties
             if (input.Contains(TriggerSideReelsKey))
             {
                 TriggerSideReels = input[TriggerSideReelsKey].BooleanValue;

@@ -15,7 +15,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 
         #endregion
 
-        #region IJsonReadableData
+        #region IJSonReadable Members
 
         public override void Read(IJSonObject input)
         {
