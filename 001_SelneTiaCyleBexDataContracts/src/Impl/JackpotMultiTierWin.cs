@@ -81,8 +81,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             {
                 foreach (var item in input[FixedWinsKey].ArrayItems)
                 {
-                    var win = item.Int32Value;
-                    fixedWins.Add(win);
+                    fixedWins.Add(item.Int32Value);
                 }
             }
             FixedWins = fixedWins.AsReadOnly();

@@ -24,7 +24,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             // A missing "rewards" key also fails; an empty array gives an empty Rewards list.
             foreach (var item in input["rewards"].ArrayItems)
             {
-                rewards.Add(Json.ToObject<Reward>(item) as IReward);
+                rewards.Add(Json.ToObject<Reward>(item));
             }
             Rewards = rewards;
         }

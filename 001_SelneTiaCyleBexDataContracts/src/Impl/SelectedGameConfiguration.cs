@@ -186,10 +186,9 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 			{
 				var requiredAssets = new List<ICommonAsset>();
 
-				foreach (var x in input[RequiredAssetsKey].ArrayItems)
+				foreach (var assetJson in input[RequiredAssetsKey].ArrayItems)
 				{
-					var ca = Json.ToObject<CommonAsset>(x);
-					requiredAssets.Add(ca);
+					requiredAssets.Add(Json.ToObject<CommonAsset>(assetJson));
 				}
 
 				RequiredAssets = requiredAssets;
