@@ -51,34 +51,34 @@ namespace SelneTia.CyleBex.DataContracts
 
             var index = 0;
 
-            foreach (var iJsonObject in input.ArrayItems)
+            foreach (var item in input.ArrayItems)
             {
                 // Short arrays leave later fields unset. For example, a three-item array leaves
                 // BetMultiplier and BetUpIndex null. Items beyond index 5 are ignored.
                 switch ((CoinDenomField) index)
                 {
                     case CoinDenomField.Amount:
-                        Amount = iJsonObject.Int32Value;
+                        Amount = item.Int32Value;
                         break;
 
                     case CoinDenomField.AvailableFrom:
-                        AvailableFrom = iJsonObject.Int32Value;
+                        AvailableFrom = item.Int32Value;
                         break;
 
                     case CoinDenomField.AvailableTo:
-                        AvailableTo = iJsonObject.Int32Value;
+                        AvailableTo = item.Int32Value;
                         break;
 
                     case CoinDenomField.IsVisible:
-                        IsVisble = iJsonObject.BooleanValue;
+                        IsVisble = item.BooleanValue;
                         break;
 
                     case CoinDenomField.BetMultiplier:
-                        BetMultiplier = iJsonObject.Int32Value;
+                        BetMultiplier = item.Int32Value;
                         break;
 
                     case CoinDenomField.BetUpIndex:
-                        BetUpIndex = iJsonObject.Int32Value;
+                        BetUpIndex = item.Int32Value;
                         break;
 
                     default:

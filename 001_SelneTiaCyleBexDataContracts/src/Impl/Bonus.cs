@@ -48,11 +48,11 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             {
                 var loyaltyMultipliers = new List<ILoyaltyMultiplier>();
 
-                foreach (var loyaltyMultiplier in input[MultipliersKey].ArrayItems)
+                foreach (var item in input[MultipliersKey].ArrayItems)
                 {
-                    var loyaltyMultiplierRaw = new LoyaltyMultiplier();
-                    loyaltyMultiplierRaw.Read(loyaltyMultiplier);
-                    loyaltyMultipliers.Add(loyaltyMultiplierRaw);
+                    var loyaltyMultiplier = new LoyaltyMultiplier();
+                    loyaltyMultiplier.Read(item);
+                    loyaltyMultipliers.Add(loyaltyMultiplier);
                 }
 
                 // The list is assigned only after every multiplier has been read, so a failing

@@ -30,10 +30,10 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             // AllocatedItem stays null when "item_info" is missing.
             if (input.Contains(AllocatedItemKey))
             {
-                var json = new AllocatedItem();
-                json.Read(input[AllocatedItemKey]);
+                var allocatedItem = new AllocatedItem();
+                allocatedItem.Read(input[AllocatedItemKey]);
 
-                AllocatedItem = json;
+                AllocatedItem = allocatedItem;
             }
         }
 

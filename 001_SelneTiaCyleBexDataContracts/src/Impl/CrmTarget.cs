@@ -50,10 +50,10 @@ namespace SelneTia.CyleBex.DataContracts.Impl
                 // An end location without "type" is ignored, and EndLocation stays null.
                 if (endLocation.Contains(TypeKey))
                 {
-                    CrmEndLocation endLocationType = CrmEndLocationFactory.Create(endLocation[TypeKey].StringValue);
-                    endLocationType.Read(input[EndLocationKey]);
+                    CrmEndLocation crmEndLocation = CrmEndLocationFactory.Create(endLocation[TypeKey].StringValue);
+                    crmEndLocation.Read(input[EndLocationKey]);
 
-                    EndLocation = endLocationType;
+                    EndLocation = crmEndLocation;
                 }
             }
 

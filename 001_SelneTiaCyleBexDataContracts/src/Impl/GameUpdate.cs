@@ -72,10 +72,10 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             // parser is then given the whole root, so it can read sibling keys as well.
             if (input.Contains(GameCategoriesKey))
             {
-                var categories = new GamesConfiguration();
-                categories.Read(input);
+                var gamesConfiguration = new GamesConfiguration();
+                gamesConfiguration.Read(input);
 
-                GamesConfiguration = categories;
+                GamesConfiguration = gamesConfiguration;
             }
 
             // A non-array value is ignored, and AllocatedItems stays null in that case rather than
@@ -128,9 +128,9 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             if (input.Contains(UncollectedRewardsKey) && input[UncollectedRewardsKey].IsArray)
             {
                 var uncollectedRewards = new List<IUncollectedReward>();
-                foreach (var i in input[UncollectedRewardsKey].ArrayItems)
+                foreach (var item in input[UncollectedRewardsKey].ArrayItems)
                 {
-                    var reward = Json.ToObject<UncollectedReward>(i);
+                    var reward = Json.ToObject<UncollectedReward>(item);
                     uncollectedRewards.Add(reward);
                 }
 

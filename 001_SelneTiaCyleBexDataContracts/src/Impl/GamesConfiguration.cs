@@ -29,9 +29,9 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             var favs = new List<int>();
             if (input.Contains("favourite_games"))
             {
-                foreach (var t in input["favourite_games"].ArrayItems)
+                foreach (var gameId in input["favourite_games"].ArrayItems)
                 {
-                    favs.Add(t.Int32Value);
+                    favs.Add(gameId.Int32Value);
                 }
             }
             FavouriteGames = favs;
@@ -39,9 +39,9 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             var hist = new List<int>();
             if (input.Contains("game_history"))
             {
-                foreach (var t in input["game_history"].ArrayItems)
+                foreach (var gameId in input["game_history"].ArrayItems)
                 {
-                    hist.Add(t.Int32Value);
+                    hist.Add(gameId.Int32Value);
                 }
             }
             GamesHistory = hist;
@@ -77,12 +77,12 @@ namespace SelneTia.CyleBex.DataContracts.Impl
                         {
                             tiles.Add(tile);
                         
-                            var game = tile as IGameTileConfiguration;
-                            if (game != null)
+                            var gameTile = tile as IGameTileConfiguration;
+                            if (gameTile != null)
                             {
                                 // A game listed in several categories is overwritten, so the last
                                 // occurrence decides its configuration.
-                                Games[game.GameId] = Json.ToObject<GameConfiguration>(configuration);
+                                Games[gameTile.GameId] = Json.ToObject<GameConfiguration>(configuration);
                             }
                         }
                     }

@@ -27,7 +27,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         private readonly List<IAbTest> _abTesting = new List<IAbTest>();
         private readonly List<ILoyaltyLevel> _loyaltyLevels = new List<ILoyaltyLevel>();
         private readonly List<ILoyaltyBonus> _loyaltyBonusTable = new List<ILoyaltyBonus>();
-        private readonly List<IJackpotTemplate> _jackpotsTemplateses = new List<IJackpotTemplate>();
+        private readonly List<IJackpotTemplate> _jackpotsTemplates = new List<IJackpotTemplate>();
         private readonly List<ILevel> _levels = new List<ILevel>();
         private readonly List<INotification> _notifications = new List<INotification>();
         private readonly List<IPermission> _permissions = new List<IPermission>();
@@ -52,7 +52,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 
         public IPlayer User { get; private set; }
 
-        public IEnumerable<IJackpotTemplate> JackpotsTemplates { get { return _jackpotsTemplateses; } }
+        public IEnumerable<IJackpotTemplate> JackpotsTemplates { get { return _jackpotsTemplates; } }
 
         public IEnumerable<IJackpotWin> JackpotsWins { get { return _jackpotsWins; } }
 
@@ -141,16 +141,16 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 
             // Bonuses the factory cannot map are logged and skipped. This way one unknown type
             // does not abort start-up.
-            foreach (var i in input["bonuses"].ArrayItems)
+            foreach (var item in input["bonuses"].ArrayItems)
             {
-                var bonus = BonusFactory.CreateFrom(i);
+                var bonus = BonusFactory.CreateFrom(item);
                 if (bonus != null)
                 {
                     _bonuses.Add(bonus);
                 }
                 else
                 {
-                    Log.Warn(this, "Not supported bonus [{0}]", i.ToString());
+                    Log.Warn(this, "Not supported bonus [{0}]", item.ToString());
                 }
             }
 
@@ -158,66 +158,66 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             // exists.
             if (input.Contains("upsale_wheel_multipliers"))
             {
-                foreach (var i in input["upsale_wheel_multipliers"].ArrayItems)
+                foreach (var item in input["upsale_wheel_multipliers"].ArrayItems)
                 {
                     var multiplier = new UpsaleWheelMultiplier();
-                    multiplier.Read(i);
+                    multiplier.Read(item);
                     _upsaleWheelMultipliers.Add(multiplier);
                 }
             }
 
-            foreach (var i in input["ab_testing"].ArrayItems)
+            foreach (var item in input["ab_testing"].ArrayItems)
             {
                 var abTest = new AbTest();
-                abTest.Read(i);
+                abTest.Read(item);
                 _abTesting.Add(abTest);
             }
 
-            foreach (var i in input["loyalty_levels"].ArrayItems)
+            foreach (var item in input["loyalty_levels"].ArrayItems)
             {
                 var level = new LoyaltyLevel();
-                level.Read(i);
+                level.Read(item);
                 _loyaltyLevels.Add(level);
             }
 
-            foreach (var i in input["loyalty_bonus_table"].ArrayItems)
+            foreach (var item in input["loyalty_bonus_table"].ArrayItems)
             {
                 var bonus = new LoyaltyBonus();
-                bonus.Read(i);
+                bonus.Read(item);
                 _loyaltyBonusTable.Add(bonus);
             }
 
             // Templates with no type key, or with a type the factory returns null for, are dropped
             // silently without a log entry.
-            foreach (var i in input["jackpots_templates"].ArrayItems)
+            foreach (var item in input["jackpots_templates"].ArrayItems)
             {
-                if (i.Contains("jackpot_template_type"))
+                if (item.Contains("jackpot_template_type"))
                 {
-                    var t = i["jackpot_template_type"].StringValue;
-                    var jackpotTemplate = JackpotTemplatesFactory.Create(t);
+                    var templateType = item["jackpot_template_type"].StringValue;
+                    var jackpotTemplate = JackpotTemplatesFactory.Create(templateType);
                     if (jackpotTemplate != null)
                     {
-                        jackpotTemplate.Read(i);
-                        _jackpotsTemplateses.Add(jackpotTemplate);
+                        jackpotTemplate.Read(item);
+                        _jackpotsTemplates.Add(jackpotTemplate);
                     }
                 }
             }
 
-            foreach (var i in input["levels"].ArrayItems)
+            foreach (var item in input["levels"].ArrayItems)
             {
                 var level = new Level();
-                level.Read(i);
+                level.Read(item);
                 _levels.Add(level);
             }
 
             // Notifications are the only list here guarded by both presence and IsArray.
             if (input.Contains("notifications") && input["notifications"].IsArray)
             {
-                foreach (var i in input["notifications"].ArrayItems)
+                foreach (var item in input["notifications"].ArrayItems)
                 {
-                    var level = new Notification();
-                    level.Read(i);
-                    _notifications.Add(level);
+                    var notification = new Notification();
+                    notification.Read(item);
+                    _notifications.Add(notification);
                 }
             }
 
@@ -225,18 +225,18 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             // exists.
             if (input.Contains("common_assets"))
             {
-                foreach (var i in input["common_assets"].ArrayItems)
+                foreach (var item in input["common_assets"].ArrayItems)
                 {
                     var asset = new CommonAsset();
-                    asset.Read(i);
+                    asset.Read(item);
                     _commonAssets.Add(asset);
                 }
             }
 
-            foreach (var i in input["jackpots_wins"].ArrayItems)
+            foreach (var item in input["jackpots_wins"].ArrayItems)
             {
                 // A null from Create drops the entry silently.
-                var jackpot = JackpotWin.Create(i);
+                var jackpot = JackpotWin.Create(item);
                 if (jackpot != null)
                 {
                     _jackpotsWins.Add(jackpot);

@@ -9,13 +9,8 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     {
         #region Keys
 
-        /// <summary>
-        /// These constant names are swapped relative to their keys. AppKey holds "app_id" and
-        /// ApiIdKey holds "api_key", and the reads below pair each constant with the matching
-        /// property.
-        /// </summary>
-        private const string AppKey = "app_id";
-        private const string ApiIdKey = "api_key";
+        private const string AppIdKey = "app_id";
+        private const string ApiKeyKey = "api_key";
         private const string PositionKey = "position";
         private const string PaddingXKey = "padding_x";
         private const string PaddingYKey = "padding_y";
@@ -40,8 +35,8 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 
         public void Read(IJSonObject input)
         {
-            AppId = input[AppKey].StringValue;
-            ApiKey = input[ApiIdKey].StringValue;
+            AppId = input[AppIdKey].StringValue;
+            ApiKey = input[ApiKeyKey].StringValue;
             PaddingX = input[PaddingXKey].Int32Value;
             PaddingY = input[PaddingYKey].Int32Value;
             // Only the four snake_case corner names are recognised. Anything else becomes Unknown.

@@ -54,10 +54,10 @@ namespace SelneTia.CyleBex.DataContracts.Impl
                     if (jackpotWinJson == null)
                         continue;
 
-                    var status = JackpotWin.Create(jackpotWinJson);
-                    if (status != null)
+                    var jackpotWin = JackpotWin.Create(jackpotWinJson);
+                    if (jackpotWin != null)
                     {
-                        jackpotWins.Add(status);
+                        jackpotWins.Add(jackpotWin);
                     }
                 }
             }

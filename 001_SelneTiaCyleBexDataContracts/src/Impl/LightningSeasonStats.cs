@@ -7,10 +7,7 @@ namespace SelneTia.CyleBex.DataContracts.Impl
     /// </summary>
     internal class LightningSeasonStats : ILightningSeasonStats, IJSonReadable
     {
-        /// <summary>
-        /// The constant name drops an "n", but the key it holds is "lightning".
-        /// </summary>
-        private const string LightingKey = "lightning";
+        private const string LightningKey = "lightning";
         private const string SpinsKey = "spins";
         private const string JackpotWinsKey = "jackpot_wins";
         private const string LightningBonusSpinsKey = "lightning_bonus_spins";
@@ -31,9 +28,9 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         /// </summary>
         public void Read(IJSonObject input)
         {
-            if (input.Contains(LightingKey))
+            if (input.Contains(LightningKey))
             {
-				Lightning = input[LightingKey].Int32Value;
+				Lightning = input[LightningKey].Int32Value;
             }
 
             if (input.Contains(SpinsKey))

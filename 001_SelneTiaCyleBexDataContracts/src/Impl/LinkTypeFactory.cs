@@ -8,14 +8,14 @@ namespace SelneTia.CyleBex.DataContracts.Impl
         /// A JSON null maps to None, as does any unrecognised name; matching is exact and
         /// case-sensitive.
         /// </summary>
-        public static LinkType Create(IJSonObject obj)
+        public static LinkType Create(IJSonObject input)
         {
-            if (obj.IsNull)
+            if (input.IsNull)
             {
                 return LinkType.None;
             }
 
-            switch (obj.StringValue)
+            switch (input.StringValue)
             {
                 case "LightningLink":
                     return LinkType.LightningLink;

@@ -156,11 +156,11 @@ namespace SelneTia.CyleBex.DataContracts.Impl
 			{
 				var additionalPrices = new List<IPrice>();
 
-				foreach (var x in input[AdditionalPricesKey].ArrayItems)
+				foreach (var priceJson in input[AdditionalPricesKey].ArrayItems)
 				{
-					var y = new Price();
-					y.Read(x);
-					additionalPrices.Add(y);
+					var additionalPrice = new Price();
+					additionalPrice.Read(priceJson);
+					additionalPrices.Add(additionalPrice);
 				}
 
 				AdditionalPrices = additionalPrices;

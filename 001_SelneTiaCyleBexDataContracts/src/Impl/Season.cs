@@ -70,12 +70,12 @@ namespace SelneTia.CyleBex.DataContracts.Impl
             // Badges stays null when the key is absent or is not an array, never an empty list.
             if (input.Contains(BadgesKey) && input[BadgesKey].IsArray)
             {
-                var mylist = new List<IBadge>();
+                var badges = new List<IBadge>();
                 foreach (var item in input[BadgesKey].ArrayItems)
                 {
-                    mylist.Add(Json.ToObject<Badge>(item));
+                    badges.Add(Json.ToObject<Badge>(item));
                 }
-                Badges = mylist;
+                Badges = badges;
             }
 
             // Same rule as Badges: Assets is only created when an array is present.

@@ -173,9 +173,9 @@ namespace SelneTia.CyleBex.DataContracts.Missions.Impl
 			{
 				GameIds = new List<string>();
 
-				foreach (var x in input[GameIdsKey].ArrayItems)
+				foreach (var item in input[GameIdsKey].ArrayItems)
 				{
-					GameIds.Add(x.StringValue);
+					GameIds.Add(item.StringValue);
 				}
 			}
 
@@ -184,9 +184,9 @@ namespace SelneTia.CyleBex.DataContracts.Missions.Impl
 			{
 				Objectives = new List<IMissionObjective>();
 
-				foreach (var x in input[ObjectivesKey].ArrayItems)
+				foreach (var item in input[ObjectivesKey].ArrayItems)
 				{
-					Objectives.Add(SelneTia.CyleBex.DataContracts.Impl.Json.ToObject<MissionObjective>(x));
+					Objectives.Add(SelneTia.CyleBex.DataContracts.Impl.Json.ToObject<MissionObjective>(item));
 				}
 			}
 
@@ -195,9 +195,9 @@ namespace SelneTia.CyleBex.DataContracts.Missions.Impl
 			{
 				Rewards = new List<IReward>();
 
-				foreach (var x in input[RewardsKey].ArrayItems)
+				foreach (var item in input[RewardsKey].ArrayItems)
 				{
-					Rewards.Add(SelneTia.CyleBex.DataContracts.Impl.Json.ToObject<SelneTia.CyleBex.DataContracts.Impl.Reward>(x));
+					Rewards.Add(SelneTia.CyleBex.DataContracts.Impl.Json.ToObject<SelneTia.CyleBex.DataContracts.Impl.Reward>(item));
 				}
 			}
 

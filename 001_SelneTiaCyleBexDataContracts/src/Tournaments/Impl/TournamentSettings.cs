@@ -41,9 +41,9 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 				UpdateIntervalLobby = TimeSpan.FromSeconds(input[UpdateIntervalLobbyKey].Int32Value);
 			}
 
-			if (input.Contains(UpdateInternalGame))
+			if (input.Contains(UpdateIntervalGameKey))
 			{
-				UpdateIntervalGame = TimeSpan.FromSeconds(input[UpdateInternalGame].Int32Value);
+				UpdateIntervalGame = TimeSpan.FromSeconds(input[UpdateIntervalGameKey].Int32Value);
 			}
 		}
 
@@ -56,7 +56,7 @@ namespace SelneTia.CyleBex.DataContracts.Tournaments.Impl
 		private const string TournamentUpdatesUrlKey = "tournament_updates_url";
 		private const string TournamentWinCollectUrlKey = "tournament_win_collect_url";
 		private const string UpdateIntervalLobbyKey = "update_interval_lobby";
-		private const string UpdateInternalGame = "update_interval_game";
+		private const string UpdateIntervalGameKey = "update_interval_game";
 
 		#endregion
 	}
