@@ -16,8 +16,8 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
         private readonly IFileManagerExtension _fileManagerExtension;
 
         /// <summary>
-        /// Nothing is loaded or downloaded here; Initialize must run before any method that reaches
-        /// the cache controller, or those calls dereference null.
+        /// Only the saved resource map is read here; nothing is downloaded. Initialize must run
+        /// before any method that reaches the cache controller, or those calls dereference null.
         /// </summary>
         public WebCache(string configFolder, IFileManagerExtension fileManagerExtension, int maxStorage)
         {
@@ -160,11 +160,11 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
         {
             var resMap = new Dictionary<string, Uri>();
 
-            foreach (var id in _resourceMap.Data.ResourceMap)
+            foreach (var mapping in _resourceMap.Data.ResourceMap)
             {
                 // Gives copies of the map keys and fresh Uri objects built from the stored
                 // strings, paired with a clone of the controller entries.
-                resMap.Add(string.Copy(id.Key), new Uri(id.Value));
+                resMap.Add(string.Copy(mapping.Key), new Uri(mapping.Value));
             }
 
             return Tuple.Create<IDictionary<string, Uri>, IDictionary<string, ICacheEntry>>(resMap,
@@ -195,13 +195,13 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
                 }
 
                 // updated resource
-                var ref1 = new ReferencesPromise();
+                var outcome = new ReferencesPromise();
                 // The reference moves from the old URL to the new one before the map is updated,
                 // so the old content can be freed by the controller.
-                _cacheController.Release(ref1, url);
+                _cacheController.Release(outcome, url);
 
                 url = resourceUrl.ToString();
-                _cacheController.AddRef(ref1, url);
+                _cacheController.AddRef(outcome, url);
 
                 _resourceMap.Data.ResourceMap[resourceId] = url;
                 if (!Commit())
@@ -212,10 +212,10 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
             else if (resourceUrl != null)
             {
                 // new resource
-                var ref2 = new ReferencesPromise();
+                var outcome = new ReferencesPromise();
                 url = resourceUrl.ToString();
 
-                _cacheController.AddRef(ref2, url);
+                _cacheController.AddRef(outcome, url);
                 _resourceMap.Data.ResourceMap[resourceId] = url;
 
                 if (!Commit())

@@ -71,7 +71,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
 
         /// <summary>
         /// Applies a win: the jackpot values come from the incoming status, and tiers keep their
-        /// current status unless a non Diamond tier won.
+        /// current status unless a non Fixed tier won.
         /// </summary>
         public void UpdateWinningJackpot(IJackpotStatus status)
         {
@@ -105,7 +105,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
             var winning = status.JackpotTierStatuses.ToDictionary(arg => arg.Position, arg => arg);
             newStatus.JackpotTierStatuses = new List<IJackpotTierStatus>();
             // Example: current tiers 0,1,2 with a win on 1 gives tier 1 from the winning status, 0
-            // and 2 unchanged; a Diamond tier keeps its current status even when it won.
+            // and 2 unchanged; a Fixed tier keeps its current status even when it won.
             foreach (var jackpotTierStatus in Status.JackpotTierStatuses)
             {
                 // A current tier position missing from the template throws KeyNotFoundException.
@@ -206,7 +206,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         }
 
         /// <summary>
-        /// Builds one tier per template position; Standard always has a single tier at position 0.
+        /// Builds one tier per template position; Single always has a single tier at position 0.
         /// </summary>
         private void CreateTiers()
         {
@@ -237,7 +237,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         }
 
         /// <summary>
-        /// Standard tiers take the jackpot-wide value; other types need JackpotTierStatuses, and an
+        /// Single tiers take the jackpot-wide value; other types need JackpotTierStatuses, and an
         /// unknown position throws.
         /// </summary>
         private void UpdateTiers(IJackpotStatus status)

@@ -104,26 +104,26 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
 
         /// <summary>
         /// The current win is the oldest pending one. For in-game wins the types are checked in
-        /// order Host, Jackpot, Reel, so a Host win hides Jackpot and Reel wins until it is
+        /// order Sap, Wap, Fixed, so a Sap win hides Wap and Fixed wins until it is
         /// consumed.
         /// </summary>
         public bool TryGetCurrentWin<T>(out T win) where T : IJackpotWin
         {
             win = default(T);
-            IJackpotWin typedWin;
+            IJackpotWin foundWin;
 
             if (IsInGameType<T>())
             {
-                var found = TryGetWinOfType(JackpotWinType.Sap, out typedWin) || TryGetWinOfType(JackpotWinType.Wap, out typedWin) ||
-                            TryGetWinOfType(JackpotWinType.Fixed, out typedWin);
-                // When nothing is found typedWin is null and the cast yields default(T).
-                win = (T)typedWin;
+                var found = TryGetWinOfType(JackpotWinType.Sap, out foundWin) || TryGetWinOfType(JackpotWinType.Wap, out foundWin) ||
+                            TryGetWinOfType(JackpotWinType.Fixed, out foundWin);
+                // When nothing is found foundWin is null and the cast yields default(T).
+                win = (T)foundWin;
                 return found;
             }
 
             var boltonType = BoltOnsTypeMap[typeof(T)];
-            var isAvailable = TryGetWinOfType(boltonType, out typedWin);
-            win = (T)typedWin;
+            var isAvailable = TryGetWinOfType(boltonType, out foundWin);
+            win = (T)foundWin;
             return isAvailable;
         }
 
