@@ -102,7 +102,7 @@ namespace SelneTia.CyleBex.Domain.Tournaments
 
         public IEnumerable<ITournament> QualifiedTournaments
         {
-            get { return _tournaments.Values.Where(t => t.HasQualified).Cast<ITournament>(); }
+            get { return _tournaments.Values.Where(t => t.HasQualified); }
         }
 
         public long GetHighestPot()
@@ -196,7 +196,7 @@ namespace SelneTia.CyleBex.Domain.Tournaments
 
                 if (TournamentsRemoved != null)
                 {
-                    TournamentsRemoved(obsolete.Cast<ITournament>());
+                    TournamentsRemoved(obsolete);
                 }
             }
 

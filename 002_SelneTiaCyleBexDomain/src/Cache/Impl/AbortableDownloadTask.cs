@@ -13,7 +13,7 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
         private readonly Core.Promises.IPromise _taskPromise;
 
         public AbortableDownloadTask(string url, IStorageController controller, ICacheOptions cacheOptions, DataContracts.ICacheEntry entry, IFileManagerExtension fileManagerExtension, IWorker worker, Func<bool> commit) 
-            : base((Action)null)
+            : base(null)
         {
             _fileManagerExtension = fileManagerExtension;
 

@@ -38,7 +38,7 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter.Impl
         /// </summary>
         public double Progress
         {
-            get { return (double)AccumulatedValue / (double)Inner.TargetValue; }
+            get { return (double)AccumulatedValue / Inner.TargetValue; }
         }
 
         public IProgressionMeter Inner { get; private set; }
@@ -78,12 +78,12 @@ namespace SelneTia.CyleBex.Domain.ProgressionMeter.Impl
             // The prior status is captured before Inner is replaced. OnComplete fires only on an
             // Active to Complete transition, never on the first update or when a Complete meter
             // repeats.
-            var status = Inner != null ? Inner.Status : ProgressionMeterStatus.Unknown;
+            var previousStatus = Inner != null ? Inner.Status : ProgressionMeterStatus.Unknown;
             Inner = update;
 
             if (Inner.Status == ProgressionMeterStatus.Complete)
             {
-                if (OnComplete != null && status == ProgressionMeterStatus.InProgress)
+                if (OnComplete != null && previousStatus == ProgressionMeterStatus.InProgress)
                 {
                     OnComplete();
                 }

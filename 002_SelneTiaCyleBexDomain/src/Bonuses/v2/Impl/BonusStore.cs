@@ -99,7 +99,7 @@ namespace SelneTia.CyleBex.Domain.Bonuses.v2.Impl
             {
                 var tBonus = kvp.Value as TBonus;
                 if (tBonus != null)
-                    return tBonus as TBonus;
+                    return tBonus;
             }
             return null;
         }
@@ -114,7 +114,7 @@ namespace SelneTia.CyleBex.Domain.Bonuses.v2.Impl
             {
                 var tBonus = kvp.Value as TBonus;
                 if (tBonus != null)
-                    yield return tBonus as TBonus;
+                    yield return tBonus;
             }
         }
 

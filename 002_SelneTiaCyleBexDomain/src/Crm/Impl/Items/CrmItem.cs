@@ -185,9 +185,7 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
             // A name, an @ and a dotted domain, with no spaces. For example, "ann@example.org" matches.
             var emailRegex = @"^[^@\s]+@[^@\s]+\.[^@\s.]+$";
             var regex = new Regex(emailRegex);
-            var result = regex.IsMatch(email);
-
-            return result;
+            return regex.IsMatch(email);
         }
 
         internal static bool IsValidPhoneNumber(string phoneNumber)
@@ -196,9 +194,7 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
             // two or three 2-4 digit groups and a final group. For example, "12 34 56 78" matches.
             var phoneRegex = @"^((\+|0{2})?\d{1,3}([ -]?\(\d\))?[ -]?)?(\(\d{3,5}\)[ -]?)?((\d{2,4}[ -]?){2,3}\d{2,4})$";
             var regex = new Regex(phoneRegex);
-            var result = regex.IsMatch(phoneNumber);
-
-            return result;
+            return regex.IsMatch(phoneNumber);
         }
 
         /// <summary>
@@ -429,8 +425,8 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Items
         protected IPromise DispatchLog(string eventType, IDictionary<string, string> data = null)
         {
             // Null when there is no delivery method, target or token.
-            var target = DeliveryMethod?.Target?.Token;
-            return Manager.ActionLogger.Log(eventType, Crm.OfferId, data, target);
+            var token = DeliveryMethod?.Target?.Token;
+            return Manager.ActionLogger.Log(eventType, Crm.OfferId, data, token);
         }
 
         private bool ChangeState(CrmState next)

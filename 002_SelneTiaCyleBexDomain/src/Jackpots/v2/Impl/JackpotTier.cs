@@ -218,23 +218,23 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
             {
                 // Looks at all the games for this jackpot tier to make sure we find the highest topup
                 // A game without topups contributes nothing
-                var gameMultipliers = _games.SelectMany(arg => (arg.Value.TierWinTopups ?? new Dictionary<long, long>()));
+                var gameTopups = _games.SelectMany(arg => (arg.Value.TierWinTopups ?? new Dictionary<long, long>()));
 
-                if (!gameMultipliers.Any())
+                if (!gameTopups.Any())
                 {
                     return 0;
                 }
 
                 if (betPerLine != long.MaxValue)
                 {
-                    var lineGameScale = gameMultipliers.Where(arg => arg.Key == betPerLine);
+                    var lineGameTopups = gameTopups.Where(arg => arg.Key == betPerLine);
 
-                    return lineGameScale.Any()
-                               ? lineGameScale.Max(arg => arg.Value)
+                    return lineGameTopups.Any()
+                               ? lineGameTopups.Max(arg => arg.Value)
                                : 0;
                 }
 
-                return gameMultipliers.Max(arg => arg.Value);
+                return gameTopups.Max(arg => arg.Value);
             }
 
             return 0;
@@ -273,7 +273,7 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
                 // Percentage of the template maximum. Example: value 2500 of max 10000 gives 25.
                 // CurrentValue * 100 is a long, so it can overflow for very large values before
                 // the float cast.
-                _currentPercentage = (float)(CurrentValue * 100) / (float)_template.MaxJackpotAmount;
+                _currentPercentage = (float)(CurrentValue * 100) / _template.MaxJackpotAmount;
                 UpdateNotificationThreshold();
 
                 if (status.TierName != null)
