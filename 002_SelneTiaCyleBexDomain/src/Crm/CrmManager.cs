@@ -250,18 +250,18 @@ namespace SelneTia.CyleBex.Domain.Crm
         private static void Unsubscribe(Action<ICrmItem> listener,
                                         IDictionary<Type, IDictionary<Type, Action<ICrmItem>>> listeners)
         {
-            foreach (var crmReadyListener in listeners)
+            foreach (var listenersEntry in listeners)
             {
                 // Iterates over a copy, because entries are removed from the inner dictionary
                 // while looping.
-                foreach (var entry in new Dictionary<Type, Action<ICrmItem>>(crmReadyListener.Value))
+                foreach (var entry in new Dictionary<Type, Action<ICrmItem>>(listenersEntry.Value))
                 {
-                    crmReadyListener.Value[entry.Key] -= listener;
+                    listenersEntry.Value[entry.Key] -= listener;
                     // Delegate subtraction gives null once the last listener is gone; the empty
                     // entry is removed so HasListenersFor reports false for it.
-                    if (crmReadyListener.Value[entry.Key] == null)
+                    if (listenersEntry.Value[entry.Key] == null)
                     {
-                        crmReadyListener.Value.Remove(entry.Key);
+                        listenersEntry.Value.Remove(entry.Key);
                     }
                 }
             }

@@ -31,11 +31,11 @@ namespace SelneTia.CyleBex.Domain.Crm
 
             if(item != null)
             {
-                var rightItem = item as CrmItem;
+                var crmItem = item as CrmItem;
                 
-                if (rightItem != null)
+                if (crmItem != null)
                 {
-                    rightItem.ForcedClosed();
+                    crmItem.ForcedClosed();
                 }
             }
         }

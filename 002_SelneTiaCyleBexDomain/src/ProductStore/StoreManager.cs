@@ -12,7 +12,7 @@ namespace SelneTia.CyleBex.Domain.ProductStore
     /// </summary>
     public class StoreManager : IStoreWriter, IStoreReader
     {
-        private readonly CatalogVersion _versionNumber;
+        private readonly CatalogVersion _catalogVersion;
 
         public StoreManager()
             : this(CatalogVersion.Default)
@@ -23,7 +23,7 @@ namespace SelneTia.CyleBex.Domain.ProductStore
 
         public StoreManager(CatalogVersion versionNumnber)
         {
-            _versionNumber = versionNumnber;
+            _catalogVersion = versionNumnber;
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace SelneTia.CyleBex.Domain.ProductStore
         {
             if (catalog != null && catalog.Catalog != null)
             {
-                _store.Update(new StoreCatalog(catalog, _versionNumber));
+                _store.Update(new StoreCatalog(catalog, _catalogVersion));
             }
             else
             {
@@ -47,11 +47,11 @@ namespace SelneTia.CyleBex.Domain.ProductStore
         /// </summary>
         public void UpdateLocalizationForProduct(string productId, string priceString, string currency, decimal price)
         {
-            var result = _store.GetStoreProducts(productId);
+            var products = _store.GetStoreProducts(productId);
 
-            foreach (var source in result)
+            foreach (var product in products)
             {
-                source.Update(priceString, currency, price);
+                product.Update(priceString, currency, price);
             }
 
             // An empty currency leaves the current code unchanged instead of resetting it to USD.

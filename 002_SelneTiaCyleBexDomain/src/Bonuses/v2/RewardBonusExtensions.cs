@@ -45,10 +45,10 @@ namespace SelneTia.CyleBex.Domain.Bonuses.v2
 
             // The bonus must also implement IScheduledBonus or the cast throws. Example: 30
             // minutes at 10 per minute adds 300.
-            long dailyValue = Convert.ToInt64(((IScheduledBonus)bonus).GetTimeSinceUpdate().TotalMinutes * Convert.ToDouble(prize.IncrementPerMinuteMin));
+            long growth = Convert.ToInt64(((IScheduledBonus)bonus).GetTimeSinceUpdate().TotalMinutes * Convert.ToDouble(prize.IncrementPerMinuteMin));
             // Growth and the cap at MaxBalance are scaled by the multiplier when the value is
             // multiplied. Example: base 1000 plus growth 300 with a cap of 1200 gives 1200.
-            return Math.Min(dailyValue * multiplier + baseValue, prize.MaxBalance * multiplier);
+            return Math.Min(growth * multiplier + baseValue, prize.MaxBalance * multiplier);
         }
     }
 }

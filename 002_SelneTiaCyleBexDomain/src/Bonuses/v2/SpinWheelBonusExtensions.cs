@@ -16,14 +16,14 @@ namespace SelneTia.CyleBex.Domain.Bonuses.v2
         {
             //Need to sort the prizes as specified by the wheel index.
             var prizes = CollectionUtils.DefaultList<List<long>, long>(sortOrder.Count);
-            var itr = 0;
+            var index = 0;
             foreach (var prize in bonus.Prizes)
             {
-                prizes[sortOrder[itr++]] = prize;
+                prizes[sortOrder[index++]] = prize;
             }
             // More prizes than sortOrder entries throws before this line; this line catches the
             // case of fewer prizes.
-            Assert.IsEqual(sortOrder.Count, itr);
+            Assert.IsEqual(sortOrder.Count, index);
             return prizes.AsReadOnly();
         }
     }

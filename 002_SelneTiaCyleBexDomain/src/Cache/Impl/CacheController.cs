@@ -447,8 +447,8 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 						return false;
 
 					//ironical story: swapping minus will minimize amount of reclaim, and if this is iterative, will create cyclical behavior that will stabilze around the minimum size the cache needs to operate
-					var tobytes = _currentUsage - (_maxStorage - bytes);
-					if (Reclaim(location, tobytes))
+					var bytesToReclaim = _currentUsage - (_maxStorage - bytes);
+					if (Reclaim(location, bytesToReclaim))
 						return Consume(location, bytes);
 					return false;
 				}

@@ -26,11 +26,11 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 
 		public void Revert()
 		{
-			var retval = DataRestore();
-			if (retval != null)
+			var saved = DataRestore();
+			if (saved != null)
 			{
 				ParseException exception;
-				Data = Factory<TType>.Deserialize(retval, out exception);
+				Data = Factory<TType>.Deserialize(saved, out exception);
 				if (exception != null)
 					throw exception;
 			}

@@ -60,8 +60,8 @@ namespace SelneTia.CyleBex.Domain.Cache.Impl
 		protected override void OnAbort(string message, Exception innerException)
 		{
 			//notify all resolvers of this promise of the request to abort them bluntly
-			foreach (var listOfPromise in _listOfPromises)
-				listOfPromise.Abort(message, innerException);
+			foreach (var promise in _listOfPromises)
+				promise.Abort(message, innerException);
 		}
 	}
 }

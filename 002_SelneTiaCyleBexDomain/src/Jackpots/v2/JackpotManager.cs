@@ -178,13 +178,13 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
             }
 
             // Remove expired games not updated, and their assignments on the jackpots
-            foreach (var expiredSessionId in allCurrentGames)
+            foreach (var removedGameId in allCurrentGames)
             {
-                foreach (var templateId in _jackpotGames[expiredSessionId].Templates.Where(_jackpots.ContainsKey))
+                foreach (var templateId in _jackpotGames[removedGameId].Templates.Where(_jackpots.ContainsKey))
                 {
-                    _jackpots[templateId].UnassignGame(expiredSessionId);
+                    _jackpots[templateId].UnassignGame(removedGameId);
                 }
-                RemoveJackpotGame(expiredSessionId);
+                RemoveJackpotGame(removedGameId);
             }
 
             Notify();
@@ -206,9 +206,9 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
                 {
                     var statusTemplates = statusesList.Select(arg => arg.TemplateId);
                     var toBeDeletedTemplates = _jackpots.Keys.Where(arg => !statusTemplates.Contains(arg)).ToArray();
-                    foreach (var template in toBeDeletedTemplates)
+                    foreach (var templateId in toBeDeletedTemplates)
                     {
-                        RemoveJackpots(template);
+                        RemoveJackpots(templateId);
                     }
                 }
                 else
@@ -218,9 +218,9 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
                     {
                         var statusTemplates = statusesList.Select(arg => arg.TemplateId);
                         var toBeDeletedTemplates = game.Templates.Where(arg => !statusTemplates.Contains(arg)).ToArray();
-                        foreach (var template in toBeDeletedTemplates)
+                        foreach (var templateId in toBeDeletedTemplates)
                         {
-                            RemoveJackpotFromGame(gameId.Value, template);
+                            RemoveJackpotFromGame(gameId.Value, templateId);
                         }
                     }
                 }
@@ -305,8 +305,8 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
 
         private void Notify(int? gameId = null)
         {
-            var tierUpdate = JackpotsUpdated;
-            if (tierUpdate == null)
+            var jackpotsUpdated = JackpotsUpdated;
+            if (jackpotsUpdated == null)
             {
                 return;
             }
@@ -315,12 +315,12 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
             // the status update.
             if(!gameId.HasValue || !_jackpotGames.ContainsKey(gameId.Value))
             {
-                tierUpdate(GetAllTiers());
+                jackpotsUpdated(GetAllTiers());
             }
             else
             {
                 var gameTiers = _jackpotGames[gameId.Value].GetAllTiers();
-                tierUpdate(gameTiers);
+                jackpotsUpdated(gameTiers);
             }
         }
 
@@ -330,8 +330,8 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
         /// </summary>
         private bool TryRemoveJackpotFromGame(int gameId, int templateId)
         {
-            var gameTemplates = _jackpotGames[gameId];
-            if (!gameTemplates.HasTemplate(templateId))
+            var game = _jackpotGames[gameId];
+            if (!game.HasTemplate(templateId))
             {
                 return false;
             }
@@ -341,19 +341,19 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2
             {
                 // When the jackpot is still known, its assignment is also cleared so HasGames
                 // reflects the removal.
-                gameTemplates.RemoveJackpot(_jackpots[templateId]);
+                game.RemoveJackpot(_jackpots[templateId]);
                 _jackpots[templateId].UnassignGame(gameId);
             }
             else
             {
-                gameTemplates.RemoveJackpot(templateId);
+                game.RemoveJackpot(templateId);
             }
 
             // Clean up the game if there is no jackpot
-            if (!gameTemplates.HasTemplates)
+            if (!game.HasTemplates)
             {
                 // A game left with no templates is removed as well, raising JackpotGameRemoved.
-                RemoveJackpotGame(gameTemplates.GameId);
+                RemoveJackpotGame(game.GameId);
             }
 
             return true;

@@ -112,16 +112,16 @@ namespace SelneTia.CyleBex.Domain.Loyalty.Impl
         {
             // Let's make sure that all levels are enlisted, even if some
             // information was missing.
-            var builder = order.ToDictionary(arg => arg, arg => (ILoyaltyBonusCell) null);
+            var cellsByLevelId = order.ToDictionary(arg => arg, arg => (ILoyaltyBonusCell) null);
             foreach (var cell in cells)
             {
                 // Cells for ids not among the levels are still added; they end up after the
                 // ordered ones.
-                builder[cell.LoyaltyLevelId] = cell;
+                cellsByLevelId[cell.LoyaltyLevelId] = cell;
             }
             // Relies on the dictionary giving back values in insertion order, which holds for
             // Dictionary when nothing has been removed.
-            return builder.Values.ToList();
+            return cellsByLevelId.Values.ToList();
         }
     }
 }

@@ -46,29 +46,29 @@ namespace SelneTia.CyleBex.Domain.Tournaments.Impl
                 return userTier;
 
             var payoutTiers = new SortedList<int, int>(); // payout tiers of the group, key=tier#, value=totalsize of tier
-            var userFound = 0;
+            var totalUsersInTiers = 0;
 
             // populate the payout tier sorted list of the group and count the users across all tiers
             foreach (var payoutTier in group.PayoutTiers)
             {
                 // Add throws on a duplicate tier number within one group.
                 payoutTiers.Add(payoutTier.Tier, payoutTier.UsersCount);
-                userFound += payoutTier.UsersCount;
+                totalUsersInTiers += payoutTier.UsersCount;
             }
 
             var userRank = group.UserRank;
 
-            if (userRank > userFound)
+            if (userRank > totalUsersInTiers)
                 return userTier;
 
             // find the user's tier number
-            foreach (var reducibleKvp in payoutTiers)
+            foreach (var tierEntry in payoutTiers)
             {
-                userRank -= reducibleKvp.Value;
+                userRank -= tierEntry.Value;
 
                 if (userRank <= 0)
                 {
-                    userTier = reducibleKvp.Key;
+                    userTier = tierEntry.Key;
 
                     break; // end of loop. user found
                 }

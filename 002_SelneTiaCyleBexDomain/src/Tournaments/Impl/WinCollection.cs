@@ -52,12 +52,12 @@ namespace SelneTia.CyleBex.Domain.Tournaments.Impl
         {
             if (win == null) return false;
 
-            var contains = !_winCache.Contains(win);
+            var isNew = !_winCache.Contains(win);
 
-            if (contains)
+            if (isNew)
                 _winCache.Add(win);
 
-            return contains;
+            return isNew;
         }
 
         public bool TryAddWin(ITournamentWin win)

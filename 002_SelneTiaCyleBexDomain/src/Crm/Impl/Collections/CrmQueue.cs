@@ -62,13 +62,13 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
             var noListeners = false;
             var closestTimeToScheduledDelivery = TimeSpan.MaxValue;
 
-            foreach (var crm in _queue)
+            foreach (var item in _queue)
             {
                 // Items not yet due are skipped, tracking the nearest due time so one deferred
                 // call can retry then.
-                if (currentTime < crm.ScheduledDeliveryTime)
+                if (currentTime < item.ScheduledDeliveryTime)
                 {
-                    var difference = crm.ScheduledDeliveryTime - currentTime;
+                    var difference = item.ScheduledDeliveryTime - currentTime;
                     if (closestTimeToScheduledDelivery > difference)
                     {
                         closestTimeToScheduledDelivery = difference;
@@ -76,12 +76,12 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
                     continue;
                 }
 
-                if (crm.HasListeners)
+                if (item.HasListeners)
                 {
                     if (_isEnabled)
                     {
-                        _current = crm;
-                        crm.Show();
+                        _current = item;
+                        item.Show();
                     }
                     else
                     {
@@ -117,12 +117,12 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
             Show();
         }
 
-        public void Suspend(CrmItem crm)
+        public void Suspend(CrmItem item)
         {
             HasSuspendedItems = true;
             // Only while disabled is the current slot freed, so the item can be picked again when
             // re-enabled.
-            if (!_isEnabled && crm == _current)
+            if (!_isEnabled && item == _current)
             {
                 _current = null;
             }
@@ -133,14 +133,14 @@ namespace SelneTia.CyleBex.Domain.Crm.Impl.Collections
             Show();
         }
 
-        public void Remove(CrmItem crm)
+        public void Remove(CrmItem item)
         {
             // Only the item on display is removed; removing it starts the interval wait before the
             // next show.
-            if (crm != _current)
+            if (item != _current)
                 return;
 
-            _queue.Remove(crm);
+            _queue.Remove(item);
             _current = null;
 
             Start();

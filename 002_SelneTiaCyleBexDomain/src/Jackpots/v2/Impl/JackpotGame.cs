@@ -33,23 +33,23 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
 
             foreach (var gameTemplate in _gameConfiguration.GameJackpotTemplates)
             {
-                Jackpot jack;
+                Jackpot jackpot;
                 // Templates with no matching entry in the supplied map are skipped, so they have
                 // no effect on either collection or on the single-player flag.
-                if (jackpots.TryGetValue(gameTemplate.Id, out jack))
+                if (jackpots.TryGetValue(gameTemplate.Id, out jackpot))
                 {
                     // we are a single player if all jackpots are SP
                     // doing it this way means we only need to exit this loop when
                     // we know we are NOT single player
-                    IsSinglePlayerGame &= IsSinglePlayerJackpot(jack.Template.Type);
+                    IsSinglePlayerGame &= IsSinglePlayerJackpot(jackpot.Template.Type);
 
-                    if (IsInGameProgressive(jack.Template.Type))
+                    if (IsInGameProgressive(jackpot.Template.Type))
                     {
-                        _inGameProgressiveJackpots[gameTemplate.Id] = jack;
+                        _inGameProgressiveJackpots[gameTemplate.Id] = jackpot;
                     }
                     else
                     {
-                        _boltOnJackpots[gameTemplate.Id] = jack;
+                        _boltOnJackpots[gameTemplate.Id] = jackpot;
                     }
                 }
             }
@@ -221,15 +221,15 @@ namespace SelneTia.CyleBex.Domain.Jackpots.v2.Impl
         /// </summary>
         private void RemoveJackpot(IDictionary<int, Jackpot> collection, int id)
         {
-            Jackpot jack;
-            if (collection.TryGetValue(id, out jack))
+            Jackpot jackpot;
+            if (collection.TryGetValue(id, out jackpot))
             {
-                Action<IJackpot> remover = JackpotRemoved;
+                Action<IJackpot> jackpotRemoved = JackpotRemoved;
                 // The event fires only when an entry was actually removed, so removing an unknown
                 // id raises nothing.
-                if (collection.Remove(id) && remover != null)
+                if (collection.Remove(id) && jackpotRemoved != null)
                 {
-                    remover(jack);
+                    jackpotRemoved(jackpot);
                 }
             }
         }
